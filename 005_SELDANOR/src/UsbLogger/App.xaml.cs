@@ -1,0 +1,8 @@
+namespace UsbLogger {
+
+    /// <summary>
+    /// App
+    /// </summary>
+    public partial class App : System.Windows.Application {
+    }
+}
