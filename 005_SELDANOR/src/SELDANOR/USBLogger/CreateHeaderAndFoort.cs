@@ -8,7 +8,7 @@ namespace SELDANOR.USBLogger
 {
     public class CreateHeaderAndFoort : PdfPageEventHelper
     {
-        iTextSharp.text.Font fontFooter = new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.SYMBOL, 10);
+        iTextSharp.text.Font fontFooter = new iTextSharp.text.Font(iTextSharp.text.Font.SYMBOL, 10);
         public override void OnEndPage(PdfWriter writer, Document document)
         {
             base.OnEndPage(writer, document);

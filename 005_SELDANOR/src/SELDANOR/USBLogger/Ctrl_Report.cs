@@ -13,7 +13,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using SELDANOR.Common;
+using SELDANOR.USBLogger.Common;
 using SELDANOR.USBLogger.Model;
 using SELDANOR.USBLogger.Multilanguage;
 using ZedGraph;

@@ -17,6 +17,7 @@ using System.Data.OleDb;
 
 using iTextSharp.text;
 using iTextSharp.text.pdf;
+using Font = iTextSharp.text.Font;
 
 using OfficeOpenXml;
 using OfficeOpenXml.Drawing;
