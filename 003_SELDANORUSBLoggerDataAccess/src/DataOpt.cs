@@ -69,6 +69,14 @@ namespace SELDANOR.USBLogger.DataAccess
         /// </summary>
         public int ExecuteSQLTran(List<string> sqlList)
         {
+            return ExecuteSQLTran(sqlList.ConvertAll(sql => new KeyValuePair<string, object[]>(sql, new object[0])));
+        }
+        /// <summary>
+        /// Runs each statement with its values bound in order to its "?" placeholders, all inside
+        /// one transaction, and sums the affected rows the same way.
+        /// </summary>
+        public int ExecuteSQLTran(List<KeyValuePair<string, object[]>> sqlList)
+        {
             int result = 0;
             using (SQLiteConnection conn = new SQLiteConnection(_connString))
             {
@@ -79,11 +87,14 @@ namespace SELDANOR.USBLogger.DataAccess
                 cmd.Transaction = tx;
                 try
                 {
-                    foreach (string sql in sqlList)
+                    foreach (KeyValuePair<string, object[]> sql in sqlList)
                     {
-                        if (sql.Trim() != "")
+                        if (sql.Key.Trim() != "")
                         {
-                            cmd.CommandText = sql;
+                            cmd.CommandText = sql.Key;
+                            cmd.Parameters.Clear();
+                            foreach (object value in sql.Value)
+                                cmd.Parameters.Add(new SQLiteParameter { Value = value });
                             result += cmd.ExecuteNonQuery();
                         }
                     }

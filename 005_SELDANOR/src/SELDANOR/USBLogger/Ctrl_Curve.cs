@@ -429,6 +429,17 @@ namespace SELDANOR.USBLogger
         }
 
         /// <summary>
+        /// Hover text of a point: the curve's name, the point's time label and its value, e.g.
+        /// "温度℃", "2026-12-18\n10:05:00" and "21.5" on three lines.
+        /// </summary>
+        internal static string ZedGraphControl1_PointValueEvent(ZedGraphControl sender, GraphPane pane, CurveItem curve, int iPt)
+        {
+            string[] labels = pane.XAxis.Scale.TextLabels;
+            string time = labels != null && iPt < labels.Length ? labels[iPt] : "";
+            return curve.Label.Text + "\n" + time + "\n" + curve[iPt].Y.ToString("f1");
+        }
+
+        /// <summary>
         /// Builds 1,500,001 readings one minute apart ending now, which is above the 1,000,000
         /// threshold and takes the ZedGraph path. With every temperature at 10, the range is padded
         /// to 7.1875–13.125, and neither bound is forced.

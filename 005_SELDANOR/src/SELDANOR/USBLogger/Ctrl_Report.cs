@@ -595,6 +595,11 @@ namespace SELDANOR.USBLogger
             }
             catch (Exception) { }
         }
+        private string ZedGraphControl1_PointValueEvent(ZedGraphControl sender, GraphPane pane, CurveItem curve, int iPt)
+        {
+            return Ctrl_Curve.ZedGraphControl1_PointValueEvent(sender, pane, curve, iPt);
+        }
+
         /// <summary>
         /// 生成报表
         /// </summary>

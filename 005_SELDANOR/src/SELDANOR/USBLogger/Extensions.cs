@@ -8,9 +8,11 @@
  */
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using SELDANOR.USBLogger.Model;
 
 namespace SELDANOR.USBLogger
 {
@@ -147,6 +149,19 @@ namespace SELDANOR.USBLogger
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// Reads tbHistory's rows (Tem, Hum, RecordTime) as readings, in row order.
+        /// </summary>
+        internal static List<HistoryData> ToHistoryDataList(this DataTable dt)
+        {
+            return dt.Rows.Cast<DataRow>().Select(row => new HistoryData
+            {
+                Tem = Convert.ToSingle(row["Tem"]),
+                Hum = Convert.ToSingle(row["Hum"]),
+                RecordTime = Convert.ToDateTime(row["RecordTime"])
+            }).ToList();
         }
     }
 }
