@@ -55,10 +55,10 @@ namespace SELDANOR.USBLogger.Device.Protocol
 
                         DateTime start = new DateTime(1970, 1, 1);
                         // The value counts seconds since 1970-01-01. Multiplying by 10,000,000
-                        // converts it to 100-nanosecond ticks, and the uint times int product is a
-                        // long, so large counts do not overflow. 3600 gives 01:00 on that date,
-                        // with an unspecified DateTimeKind.
-                        DateTime time = new DateTime(start.Ticks + result * 10000000);
+                        // converts it to 100-nanosecond ticks; the long factor keeps the product
+                        // from overflowing a uint. 3600 gives 01:00 on that date, with an
+                        // unspecified DateTimeKind.
+                        DateTime time = new DateTime(start.Ticks + result * 10000000L);
 
                         d.RecordTime = time;
                         // Filling v in reverse order does the same byte swap by hand: temperature
