@@ -24,6 +24,13 @@ using OfficeOpenXml.Drawing;
 using OfficeOpenXml.Drawing.Chart;
 using OfficeOpenXml.Style;
 
+using DocumentFormat.OpenXml.Packaging;
+using OXml = DocumentFormat.OpenXml;
+using W = DocumentFormat.OpenXml.Wordprocessing;
+using DW = DocumentFormat.OpenXml.Drawing.Wordprocessing;
+using A = DocumentFormat.OpenXml.Drawing;
+using PIC = DocumentFormat.OpenXml.Drawing.Pictures;
+
 using SELDANOR.USBLogger.Model;
 
 namespace SELDANOR.USBLogger
@@ -744,7 +751,222 @@ namespace SELDANOR.USBLogger
         //导出Doc
         public string ExportDoc(List<HistoryData> dataList, string destFileName, string Caption, string unit1, string unit2, string pictureFileName, List<KeyValuePair<string, string>> headerInfo)
         {
-            return this._ExportFailed;
+            // Builds a Word document in the same order as the PDF: the caption, a four-column
+            // summary table with the headerInfo pairs ahead of the statistics, the picture, and
+            // then the reading table. The whole package is built in memory and written to
+            // destFileName only at the end, so a failure leaves any existing file as it was.
+            try
+            {
+                //数据汇总
+                float maxTem = dataList.Max(a => a.Tem);
+                float minTem = dataList.Min(a => a.Tem);
+                float avgTem = dataList.Average(a => a.Tem);
+                float maxHum = dataList.Max(a => a.Hum);
+                float minHum = dataList.Min(a => a.Hum);
+                float avgHum = dataList.Average(a => a.Hum);
+
+                // The picture is read and turned into PNG before anything else, so a missing or
+                // unreadable picture ends the export in the catch. Ctrl_Report names the file
+                // curve.bmp, and Bitmap reads it whatever format it was saved in.
+                byte[] pngBytes;
+                long picWidth;
+                long picHeight;
+                using (Bitmap bmp = new Bitmap(pictureFileName))
+                using (MemoryStream ms = new MemoryStream())
+                {
+                    bmp.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
+                    pngBytes = ms.ToArray();
+                    // Sizes in Word are in EMU: 9525 per pixel at 96 dpi, 12700 per point.
+                    picWidth = bmp.Width * 9525L;
+                    picHeight = bmp.Height * 9525L;
+                }
+                // Like ScaleToFit in the PDF export, the picture keeps its aspect ratio and is
+                // scaled to fit a 450 by 250 point box, which is inside the A4 text width.
+                double scale = Math.Min(450.0 * 12700 / picWidth, 250.0 * 12700 / picHeight);
+                picWidth = (long)(picWidth * scale);
+                picHeight = (long)(picHeight * scale);
+
+                // A paragraph with one run of text; bold and size (in half-points) are optional.
+                // The caption's CRLF pairs become line breaks inside its paragraph.
+                Func<string, bool, int, W.JustificationValues, W.Paragraph> makeParagraph = (text, bold, halfPoints, justify) =>
+                {
+                    W.RunProperties rp = new W.RunProperties();
+                    if (bold)
+                        rp.Append(new W.Bold());
+                    if (halfPoints > 0)
+                        rp.Append(new W.FontSize() { Val = halfPoints.ToString() });
+                    W.Run run = new W.Run(rp);
+                    string[] lines = (text ?? "").Replace("\r\n", "\n").Split('\n');
+                    for (int l = 0; l < lines.Length; l++)
+                    {
+                        if (l > 0)
+                            run.Append(new W.Break());
+                        run.Append(new W.Text(lines[l]) { Space = OXml.SpaceProcessingModeValues.Preserve });
+                    }
+                    return new W.Paragraph(new W.ParagraphProperties(new W.Justification() { Val = justify }), run);
+                };
+
+                // A table with thin borders on every cell, spread over the text width, whose
+                // column widths are given in twips.
+                Func<int[], W.Table> makeTable = (widths) =>
+                {
+                    W.Table table = new W.Table();
+                    table.Append(new W.TableProperties(
+                        new W.TableWidth() { Width = "5000", Type = W.TableWidthUnitValues.Pct },
+                        new W.TableBorders(
+                            new W.TopBorder() { Val = W.BorderValues.Single, Size = 4U },
+                            new W.LeftBorder() { Val = W.BorderValues.Single, Size = 4U },
+                            new W.BottomBorder() { Val = W.BorderValues.Single, Size = 4U },
+                            new W.RightBorder() { Val = W.BorderValues.Single, Size = 4U },
+                            new W.InsideHorizontalBorder() { Val = W.BorderValues.Single, Size = 4U },
+                            new W.InsideVerticalBorder() { Val = W.BorderValues.Single, Size = 4U })));
+                    W.TableGrid grid = new W.TableGrid();
+                    foreach (int w in widths)
+                        grid.Append(new W.GridColumn() { Width = w.ToString() });
+                    table.Append(grid);
+                    return table;
+                };
+
+                // One centred cell holding the text, with the width of its grid column.
+                Func<string, int, W.TableCell> makeCell = (text, width) =>
+                {
+                    return new W.TableCell(
+                        new W.TableCellProperties(
+                            new W.TableCellWidth() { Width = width.ToString(), Type = W.TableWidthUnitValues.Dxa },
+                            new W.TableCellVerticalAlignment() { Val = W.TableVerticalAlignmentValues.Center }),
+                        new W.Paragraph(
+                            new W.ParagraphProperties(new W.Justification() { Val = W.JustificationValues.Center }),
+                            new W.Run(new W.Text(text ?? "") { Space = OXml.SpaceProcessingModeValues.Preserve })));
+                };
+
+                using (MemoryStream docStream = new MemoryStream())
+                {
+                    using (WordprocessingDocument wordDoc = WordprocessingDocument.Create(docStream, OXml.WordprocessingDocumentType.Document))
+                    {
+                        MainDocumentPart mainPart = wordDoc.AddMainDocumentPart();
+                        W.Body body = new W.Body();
+                        mainPart.Document = new W.Document(body);
+
+                        //标题
+                        body.Append(makeParagraph(Caption, true, 32, W.JustificationValues.Center));
+
+                        //基本数据
+                        // Widths of 20:40:20:40 over the 9026 twips of text width put two
+                        // label/value pairs on each row, filled left to right as in the PDF.
+                        int[] infoWidths = new int[] { 1504, 3009, 1504, 3009 };
+                        List<KeyValuePair<string, string>> infoPairs = new List<KeyValuePair<string, string>>(headerInfo);
+                        infoPairs.Add(new KeyValuePair<string, string>(this._ExportTime, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")));
+                        infoPairs.Add(new KeyValuePair<string, string>(this._TotalCountFormat, dataList.Count.ToString()));
+                        infoPairs.Add(new KeyValuePair<string, string>(this._MaxTemText, maxTem.ToString("f1")));
+                        infoPairs.Add(new KeyValuePair<string, string>(this._MaxHumText, maxHum.ToString("f1")));
+                        infoPairs.Add(new KeyValuePair<string, string>(this._MinTemText, minTem.ToString("f1")));
+                        infoPairs.Add(new KeyValuePair<string, string>(this._MinHumText, minHum.ToString("f1")));
+                        infoPairs.Add(new KeyValuePair<string, string>(this._AvgTemText, avgTem.ToString("f1")));
+                        infoPairs.Add(new KeyValuePair<string, string>(this._AvgHumText, avgHum.ToString("f1")));
+
+                        W.Table table_info = makeTable(infoWidths);
+                        for (int p = 0; p < infoPairs.Count; p += 2)
+                        {
+                            // With an odd number of pairs the last row is closed with two empty
+                            // cells, since Word needs every row to fill the grid.
+                            W.TableRow row = new W.TableRow();
+                            row.Append(makeCell(infoPairs[p].Key, infoWidths[0]));
+                            row.Append(makeCell(infoPairs[p].Value, infoWidths[1]));
+                            row.Append(makeCell(p + 1 < infoPairs.Count ? infoPairs[p + 1].Key : "", infoWidths[2]));
+                            row.Append(makeCell(p + 1 < infoPairs.Count ? infoPairs[p + 1].Value : "", infoWidths[3]));
+                            table_info.Append(row);
+                        }
+                        body.Append(table_info);
+
+                        // The empty paragraphs add vertical space between the summary table, the
+                        // picture and the reading table.
+                        body.Append(new W.Paragraph());
+
+                        //图片
+                        ImagePart imagePart = mainPart.AddImagePart(ImagePartType.Png);
+                        using (MemoryStream picStream = new MemoryStream(pngBytes))
+                        {
+                            imagePart.FeedData(picStream);
+                        }
+                        string relationshipId = mainPart.GetIdOfPart(imagePart);
+                        // An inline drawing is the plainest form of a picture in Word: it sits
+                        // in its own centred paragraph and moves with the text.
+                        W.Drawing drawing = new W.Drawing(
+                            new DW.Inline(
+                                new DW.Extent() { Cx = picWidth, Cy = picHeight },
+                                new DW.EffectExtent() { LeftEdge = 0L, TopEdge = 0L, RightEdge = 0L, BottomEdge = 0L },
+                                new DW.DocProperties() { Id = 1U, Name = "curve" },
+                                new DW.NonVisualGraphicFrameDrawingProperties(new A.GraphicFrameLocks() { NoChangeAspect = true }),
+                                new A.Graphic(
+                                    new A.GraphicData(
+                                        new PIC.Picture(
+                                            new PIC.NonVisualPictureProperties(
+                                                new PIC.NonVisualDrawingProperties() { Id = 0U, Name = "curve.png" },
+                                                new PIC.NonVisualPictureDrawingProperties()),
+                                            new PIC.BlipFill(
+                                                new A.Blip() { Embed = relationshipId },
+                                                new A.Stretch(new A.FillRectangle())),
+                                            new PIC.ShapeProperties(
+                                                new A.Transform2D(
+                                                    new A.Offset() { X = 0L, Y = 0L },
+                                                    new A.Extents() { Cx = picWidth, Cy = picHeight }),
+                                                new A.PresetGeometry(new A.AdjustValueList()) { Preset = A.ShapeTypeValues.Rectangle }))
+                                    ) { Uri = "http://schemas.openxmlformats.org/drawingml/2006/picture" })
+                            ) { DistanceFromTop = 0U, DistanceFromBottom = 0U, DistanceFromLeft = 0U, DistanceFromRight = 0U });
+                        body.Append(new W.Paragraph(
+                            new W.ParagraphProperties(new W.Justification() { Val = W.JustificationValues.Center }),
+                            new W.Run(drawing)));
+
+                        body.Append(new W.Paragraph());
+
+                        //数据列表
+                        // Widths of 10:20:20:40 give the record time column the most room. The
+                        // heading row is marked as a table header, so Word repeats it on every
+                        // page the table runs over.
+                        int[] dataWidths = new int[] { 1003, 2006, 2006, 4011 };
+                        W.Table table_data = makeTable(dataWidths);
+                        W.TableRow headerRow = new W.TableRow(new W.TableRowProperties(new W.TableHeader()));
+                        headerRow.Append(makeCell(this._NoText, dataWidths[0]));
+                        headerRow.Append(makeCell(this._TemText + unit1, dataWidths[1]));
+                        headerRow.Append(makeCell(this._HumText + unit2, dataWidths[2]));
+                        headerRow.Append(makeCell(this._DateTimeText, dataWidths[3]));
+                        table_data.Append(headerRow);
+
+                        for (int i = 0; i < dataList.Count; i++)
+                        {
+                            // Rows are numbered from 1 in list order, with one-decimal readings
+                            // and a 24-hour record time, as in the other exports.
+                            W.TableRow row = new W.TableRow();
+                            row.Append(makeCell((i + 1).ToString(), dataWidths[0]));
+                            row.Append(makeCell(dataList[i].Tem.ToString("f1"), dataWidths[1]));
+                            row.Append(makeCell(dataList[i].Hum.ToString("f1"), dataWidths[2]));
+                            row.Append(makeCell(dataList[i].RecordTime.ToString("yyyy-MM-dd HH:mm:ss"), dataWidths[3]));
+                            table_data.Append(row);
+                        }
+                        body.Append(table_data);
+
+                        // The section is A4 with one-inch margins, which leaves the 9026 twips
+                        // of text width the table columns are laid out for.
+                        body.Append(new W.SectionProperties(
+                            new W.PageSize() { Width = 11906U, Height = 16838U },
+                            new W.PageMargin() { Top = 1440, Right = 1440U, Bottom = 1440, Left = 1440U, Header = 720U, Footer = 720U, Gutter = 0U }));
+
+                        mainPart.Document.Save();
+                    }
+
+                    // Disposing the document above completes the package in the memory stream;
+                    // only now is the file replaced.
+                    File.WriteAllBytes(destFileName, docStream.ToArray());
+                }
+
+                return this._ExportSuccess;
+            }
+            catch (Exception ex)
+            {
+                // Every exception in the Word export, including a missing picture, ends here and
+                // is reported only as the failure text.
+                return this._ExportFailed;
+            }
         }
         #endregion
     }
