@@ -688,10 +688,10 @@ namespace SELDANOR.USBLogger
                         MAC = row["MAC"].ToString(),
                         RecordInterval = Convert.ToUInt16(row["RecordInterval"]),//间隔
                         StartDelay = Convert.ToUInt16(row["StartDelay"]),//延时
-                        TemUpperLimit = Convert.ToInt16(row["TemUpperLimit"]),
-                        TemLowerLimit = Convert.ToInt16(row["TemLowerLimit"]),
-                        HumUpperLimit = Convert.ToInt16(row["HumUpperLimit"]),
-                        HumLowerLimit = Convert.ToInt16(row["HumLowerLimit"]),
+                        TemUpperLimit = Convert.ToSingle(row["TemUpperLimit"]),
+                        TemLowerLimit = Convert.ToSingle(row["TemLowerLimit"]),
+                        HumUpperLimit = Convert.ToSingle(row["HumUpperLimit"]),
+                        HumLowerLimit = Convert.ToSingle(row["HumLowerLimit"]),
                         TemMin = Convert.ToSingle(row["TemMin"]),
                         TemMax = Convert.ToSingle(row["TemMax"]),
                         HumMin = Convert.ToSingle(row["HumMin"]),
