@@ -16,7 +16,7 @@ namespace SELDANOR.USBLogger.Common
         /// <summary>
         /// 用于存储全局数据的哈希表，这是线程安全的
         /// </summary>
-        public static volatile Hashtable htData = new Hashtable();
+        public static volatile Hashtable htData = Hashtable.Synchronized(new Hashtable());
         /// <summary> 
         /// 通过Buff字节流检查编码(utf8还是GBK)
         /// </summary> 
