@@ -308,7 +308,7 @@ namespace SELDANOR.USBLogger
             this.lbEndTime.Location = new System.Drawing.Point(365, 12);
             this.lbEndTime.Name = "lbEndTime";
             this.lbEndTime.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
-            this.lbEndTime.Size = new System.Drawing.Size(170, 12);
+            this.lbEndTime.Size = new System.Drawing.Size(170, 16);
             this.lbEndTime.TabIndex = 0;
             this.lbEndTime.Text = "结束时间";
             // 
@@ -317,7 +317,7 @@ namespace SELDANOR.USBLogger
             this.lbDeviceName.Location = new System.Drawing.Point(365, 42);
             this.lbDeviceName.Name = "lbDeviceName";
             this.lbDeviceName.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
-            this.lbDeviceName.Size = new System.Drawing.Size(170, 12);
+            this.lbDeviceName.Size = new System.Drawing.Size(170, 16);
             this.lbDeviceName.TabIndex = 0;
             this.lbDeviceName.Text = "设备名称";
             // 
@@ -326,7 +326,7 @@ namespace SELDANOR.USBLogger
             this.lbRecordInterval.Location = new System.Drawing.Point(1041, 42);
             this.lbRecordInterval.Name = "lbRecordInterval";
             this.lbRecordInterval.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
-            this.lbRecordInterval.Size = new System.Drawing.Size(170, 12);
+            this.lbRecordInterval.Size = new System.Drawing.Size(170, 16);
             this.lbRecordInterval.TabIndex = 0;
             this.lbRecordInterval.Text = "记录间隔";
             // 
@@ -335,7 +335,7 @@ namespace SELDANOR.USBLogger
             this.lbHumLowerLimit.Location = new System.Drawing.Point(1041, 72);
             this.lbHumLowerLimit.Name = "lbHumLowerLimit";
             this.lbHumLowerLimit.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
-            this.lbHumLowerLimit.Size = new System.Drawing.Size(170, 12);
+            this.lbHumLowerLimit.Size = new System.Drawing.Size(170, 16);
             this.lbHumLowerLimit.TabIndex = 0;
             this.lbHumLowerLimit.Text = "湿度下限";
             // 
@@ -344,7 +344,7 @@ namespace SELDANOR.USBLogger
             this.lbHumUpperLimit.Location = new System.Drawing.Point(703, 72);
             this.lbHumUpperLimit.Name = "lbHumUpperLimit";
             this.lbHumUpperLimit.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
-            this.lbHumUpperLimit.Size = new System.Drawing.Size(170, 12);
+            this.lbHumUpperLimit.Size = new System.Drawing.Size(170, 16);
             this.lbHumUpperLimit.TabIndex = 0;
             this.lbHumUpperLimit.Text = "湿度上限";
             // 
@@ -353,7 +353,7 @@ namespace SELDANOR.USBLogger
             this.lbTemLowerLimit.Location = new System.Drawing.Point(365, 72);
             this.lbTemLowerLimit.Name = "lbTemLowerLimit";
             this.lbTemLowerLimit.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
-            this.lbTemLowerLimit.Size = new System.Drawing.Size(170, 12);
+            this.lbTemLowerLimit.Size = new System.Drawing.Size(170, 16);
             this.lbTemLowerLimit.TabIndex = 0;
             this.lbTemLowerLimit.Text = "温度下限";
             // 
@@ -362,7 +362,7 @@ namespace SELDANOR.USBLogger
             this.lbHumAvg.Location = new System.Drawing.Point(703, 132);
             this.lbHumAvg.Name = "lbHumAvg";
             this.lbHumAvg.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
-            this.lbHumAvg.Size = new System.Drawing.Size(170, 12);
+            this.lbHumAvg.Size = new System.Drawing.Size(170, 16);
             this.lbHumAvg.TabIndex = 0;
             this.lbHumAvg.Text = "平均湿度";
             // 
@@ -371,7 +371,7 @@ namespace SELDANOR.USBLogger
             this.lbHumMin.Location = new System.Drawing.Point(365, 132);
             this.lbHumMin.Name = "lbHumMin";
             this.lbHumMin.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
-            this.lbHumMin.Size = new System.Drawing.Size(170, 12);
+            this.lbHumMin.Size = new System.Drawing.Size(170, 16);
             this.lbHumMin.TabIndex = 0;
             this.lbHumMin.Text = "最低湿度";
             // 
@@ -380,7 +380,7 @@ namespace SELDANOR.USBLogger
             this.lbTemAvg.Location = new System.Drawing.Point(703, 102);
             this.lbTemAvg.Name = "lbTemAvg";
             this.lbTemAvg.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
-            this.lbTemAvg.Size = new System.Drawing.Size(170, 12);
+            this.lbTemAvg.Size = new System.Drawing.Size(170, 16);
             this.lbTemAvg.TabIndex = 0;
             this.lbTemAvg.Text = "平均温度";
             // 
@@ -389,7 +389,7 @@ namespace SELDANOR.USBLogger
             this.lbHumMax.Location = new System.Drawing.Point(27, 132);
             this.lbHumMax.Name = "lbHumMax";
             this.lbHumMax.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
-            this.lbHumMax.Size = new System.Drawing.Size(170, 12);
+            this.lbHumMax.Size = new System.Drawing.Size(170, 16);
             this.lbHumMax.TabIndex = 0;
             this.lbHumMax.Text = "最高湿度";
             // 
@@ -398,7 +398,7 @@ namespace SELDANOR.USBLogger
             this.lbTemMin.Location = new System.Drawing.Point(365, 102);
             this.lbTemMin.Name = "lbTemMin";
             this.lbTemMin.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
-            this.lbTemMin.Size = new System.Drawing.Size(170, 12);
+            this.lbTemMin.Size = new System.Drawing.Size(170, 16);
             this.lbTemMin.TabIndex = 0;
             this.lbTemMin.Text = "最低温度";
             // 
@@ -407,7 +407,7 @@ namespace SELDANOR.USBLogger
             this.lbTemMax.Location = new System.Drawing.Point(27, 102);
             this.lbTemMax.Name = "lbTemMax";
             this.lbTemMax.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
-            this.lbTemMax.Size = new System.Drawing.Size(170, 12);
+            this.lbTemMax.Size = new System.Drawing.Size(170, 16);
             this.lbTemMax.TabIndex = 0;
             this.lbTemMax.Text = "最高温度";
             // 
@@ -416,7 +416,7 @@ namespace SELDANOR.USBLogger
             this.lbTemUpperLimit.Location = new System.Drawing.Point(27, 72);
             this.lbTemUpperLimit.Name = "lbTemUpperLimit";
             this.lbTemUpperLimit.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
-            this.lbTemUpperLimit.Size = new System.Drawing.Size(170, 12);
+            this.lbTemUpperLimit.Size = new System.Drawing.Size(170, 16);
             this.lbTemUpperLimit.TabIndex = 0;
             this.lbTemUpperLimit.Text = "温度上限";
             // 
@@ -425,7 +425,7 @@ namespace SELDANOR.USBLogger
             this.lbStartDelay.Location = new System.Drawing.Point(703, 42);
             this.lbStartDelay.Name = "lbStartDelay";
             this.lbStartDelay.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
-            this.lbStartDelay.Size = new System.Drawing.Size(170, 12);
+            this.lbStartDelay.Size = new System.Drawing.Size(170, 16);
             this.lbStartDelay.TabIndex = 0;
             this.lbStartDelay.Text = "启动延时";
             // 
@@ -434,7 +434,7 @@ namespace SELDANOR.USBLogger
             this.lbDeviceModel.Location = new System.Drawing.Point(27, 42);
             this.lbDeviceModel.Name = "lbDeviceModel";
             this.lbDeviceModel.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
-            this.lbDeviceModel.Size = new System.Drawing.Size(170, 12);
+            this.lbDeviceModel.Size = new System.Drawing.Size(170, 16);
             this.lbDeviceModel.TabIndex = 0;
             this.lbDeviceModel.Text = "设备型号";
             // 
@@ -443,7 +443,7 @@ namespace SELDANOR.USBLogger
             this.lbStartTime.Location = new System.Drawing.Point(27, 12);
             this.lbStartTime.Name = "lbStartTime";
             this.lbStartTime.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
-            this.lbStartTime.Size = new System.Drawing.Size(170, 12);
+            this.lbStartTime.Size = new System.Drawing.Size(170, 16);
             this.lbStartTime.TabIndex = 0;
             this.lbStartTime.Text = "开始时间";
             // 

@@ -833,7 +833,7 @@ namespace SELDANOR.USBLogger
             lbTemLowerLimit.Location = new System.Drawing.Point(7, 43);
             lbTemLowerLimit.Name = "lbTemLowerLimit";
             lbTemLowerLimit.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
-            lbTemLowerLimit.Size = new System.Drawing.Size(180, 12);
+            lbTemLowerLimit.Size = new System.Drawing.Size(180, 16);
             lbTemLowerLimit.TabIndex = 93;
             lbTemLowerLimit.Text = "温度下限";
             lbTemLowerLimit.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -844,7 +844,7 @@ namespace SELDANOR.USBLogger
             lbHumUpperLimit.Location = new System.Drawing.Point(7, 69);
             lbHumUpperLimit.Name = "lbHumUpperLimit";
             lbHumUpperLimit.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
-            lbHumUpperLimit.Size = new System.Drawing.Size(180, 12);
+            lbHumUpperLimit.Size = new System.Drawing.Size(180, 16);
             lbHumUpperLimit.TabIndex = 97;
             lbHumUpperLimit.Text = "湿度上限";
             lbHumUpperLimit.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -877,7 +877,7 @@ namespace SELDANOR.USBLogger
             lbTemUpperLimit.Location = new System.Drawing.Point(7, 17);
             lbTemUpperLimit.Name = "lbTemUpperLimit";
             lbTemUpperLimit.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
-            lbTemUpperLimit.Size = new System.Drawing.Size(180, 12);
+            lbTemUpperLimit.Size = new System.Drawing.Size(180, 16);
             lbTemUpperLimit.TabIndex = 85;
             lbTemUpperLimit.Text = "温度上限";
             lbTemUpperLimit.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -888,7 +888,7 @@ namespace SELDANOR.USBLogger
             lbHumLowerLimit.Location = new System.Drawing.Point(7, 95);
             lbHumLowerLimit.Name = "lbHumLowerLimit";
             lbHumLowerLimit.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
-            lbHumLowerLimit.Size = new System.Drawing.Size(180, 12);
+            lbHumLowerLimit.Size = new System.Drawing.Size(180, 16);
             lbHumLowerLimit.TabIndex = 99;
             lbHumLowerLimit.Text = "湿度下限";
             lbHumLowerLimit.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -1039,7 +1039,7 @@ namespace SELDANOR.USBLogger
             lbAlarmRecordInterval.Location = new System.Drawing.Point(15, 157);
             lbAlarmRecordInterval.Name = "lbAlarmRecordInterval";
             lbAlarmRecordInterval.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
-            lbAlarmRecordInterval.Size = new System.Drawing.Size(180, 12);
+            lbAlarmRecordInterval.Size = new System.Drawing.Size(180, 16);
             lbAlarmRecordInterval.TabIndex = 115;
             lbAlarmRecordInterval.Text = "报警记录间隔";
             lbAlarmRecordInterval.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -1248,7 +1248,7 @@ namespace SELDANOR.USBLogger
             lbUpdateTime.Location = new System.Drawing.Point(15, 261);
             lbUpdateTime.Name = "lbUpdateTime";
             lbUpdateTime.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
-            lbUpdateTime.Size = new System.Drawing.Size(180, 12);
+            lbUpdateTime.Size = new System.Drawing.Size(180, 16);
             lbUpdateTime.TabIndex = 111;
             lbUpdateTime.Text = "测量更新时间";
             lbUpdateTime.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -1272,7 +1272,7 @@ namespace SELDANOR.USBLogger
             lbMAC.Location = new System.Drawing.Point(151, 343);
             lbMAC.Name = "lbMAC";
             lbMAC.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
-            lbMAC.Size = new System.Drawing.Size(37, 12);
+            lbMAC.Size = new System.Drawing.Size(37, 16);
             lbMAC.TabIndex = 91;
             lbMAC.Text = "MAC";
             lbMAC.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -1331,7 +1331,7 @@ namespace SELDANOR.USBLogger
             lvDevName.Location = new System.Drawing.Point(15, 49);
             lvDevName.Name = "lvDevName";
             lvDevName.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
-            lvDevName.Size = new System.Drawing.Size(180, 12);
+            lvDevName.Size = new System.Drawing.Size(180, 16);
             lvDevName.TabIndex = 86;
             lvDevName.Text = "设备名称";
             lvDevName.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -1364,7 +1364,7 @@ namespace SELDANOR.USBLogger
             lbDevModelnumber.Location = new System.Drawing.Point(15, 15);
             lbDevModelnumber.Name = "lbDevModelnumber";
             lbDevModelnumber.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
-            lbDevModelnumber.Size = new System.Drawing.Size(180, 12);
+            lbDevModelnumber.Size = new System.Drawing.Size(180, 16);
             lbDevModelnumber.TabIndex = 79;
             lbDevModelnumber.Text = "设备型号";
             lbDevModelnumber.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -1410,7 +1410,7 @@ namespace SELDANOR.USBLogger
             lbHumCorrect.Location = new System.Drawing.Point(780, 329);
             lbHumCorrect.Name = "lbHumCorrect";
             lbHumCorrect.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
-            lbHumCorrect.Size = new System.Drawing.Size(58, 12);
+            lbHumCorrect.Size = new System.Drawing.Size(58, 16);
             lbHumCorrect.TabIndex = 73;
             lbHumCorrect.Text = "湿度修正";
             lbHumCorrect.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -1422,7 +1422,7 @@ namespace SELDANOR.USBLogger
             lbShutScreenTime.Location = new System.Drawing.Point(15, 235);
             lbShutScreenTime.Name = "lbShutScreenTime";
             lbShutScreenTime.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
-            lbShutScreenTime.Size = new System.Drawing.Size(180, 12);
+            lbShutScreenTime.Size = new System.Drawing.Size(180, 16);
             lbShutScreenTime.TabIndex = 106;
             lbShutScreenTime.Text = "屏显时间";
             lbShutScreenTime.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -1433,7 +1433,7 @@ namespace SELDANOR.USBLogger
             lbTemCorrect.Location = new System.Drawing.Point(632, 329);
             lbTemCorrect.Name = "lbTemCorrect";
             lbTemCorrect.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
-            lbTemCorrect.Size = new System.Drawing.Size(58, 12);
+            lbTemCorrect.Size = new System.Drawing.Size(58, 16);
             lbTemCorrect.TabIndex = 72;
             lbTemCorrect.Text = "温度修正";
             lbTemCorrect.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -1467,7 +1467,7 @@ namespace SELDANOR.USBLogger
             lbTimerStopSecond.Location = new System.Drawing.Point(15, 313);
             lbTimerStopSecond.Name = "lbTimerStopSecond";
             lbTimerStopSecond.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
-            lbTimerStopSecond.Size = new System.Drawing.Size(180, 12);
+            lbTimerStopSecond.Size = new System.Drawing.Size(180, 16);
             lbTimerStopSecond.TabIndex = 105;
             lbTimerStopSecond.Text = "定时停止";
             lbTimerStopSecond.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -1490,7 +1490,7 @@ namespace SELDANOR.USBLogger
             lbTimerStartSecond.Location = new System.Drawing.Point(15, 287);
             lbTimerStartSecond.Name = "lbTimerStartSecond";
             lbTimerStartSecond.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
-            lbTimerStartSecond.Size = new System.Drawing.Size(180, 12);
+            lbTimerStartSecond.Size = new System.Drawing.Size(180, 16);
             lbTimerStartSecond.TabIndex = 105;
             lbTimerStartSecond.Text = "定时启动";
             lbTimerStartSecond.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -1501,7 +1501,7 @@ namespace SELDANOR.USBLogger
             lbAlarmDelay.Location = new System.Drawing.Point(17, 183);
             lbAlarmDelay.Name = "lbAlarmDelay";
             lbAlarmDelay.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
-            lbAlarmDelay.Size = new System.Drawing.Size(180, 12);
+            lbAlarmDelay.Size = new System.Drawing.Size(180, 16);
             lbAlarmDelay.TabIndex = 105;
             lbAlarmDelay.Text = "告警延时";
             lbAlarmDelay.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -1512,7 +1512,7 @@ namespace SELDANOR.USBLogger
             lbDelayStart.Location = new System.Drawing.Point(15, 209);
             lbDelayStart.Name = "lbDelayStart";
             lbDelayStart.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
-            lbDelayStart.Size = new System.Drawing.Size(180, 12);
+            lbDelayStart.Size = new System.Drawing.Size(180, 16);
             lbDelayStart.TabIndex = 105;
             lbDelayStart.Text = "延时启动";
             lbDelayStart.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -1523,7 +1523,7 @@ namespace SELDANOR.USBLogger
             lbRecordInterval.Location = new System.Drawing.Point(15, 131);
             lbRecordInterval.Name = "lbRecordInterval";
             lbRecordInterval.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
-            lbRecordInterval.Size = new System.Drawing.Size(180, 12);
+            lbRecordInterval.Size = new System.Drawing.Size(180, 16);
             lbRecordInterval.TabIndex = 77;
             lbRecordInterval.Text = "正常记录间隔";
             lbRecordInterval.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -1544,7 +1544,7 @@ namespace SELDANOR.USBLogger
             lbNodeId.Location = new System.Drawing.Point(16, 83);
             lbNodeId.Name = "lbNodeId";
             lbNodeId.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
-            lbNodeId.Size = new System.Drawing.Size(180, 12);
+            lbNodeId.Size = new System.Drawing.Size(180, 16);
             lbNodeId.TabIndex = 91;
             lbNodeId.Text = "测点地址";
             lbNodeId.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
