@@ -30,6 +30,11 @@ namespace SELDANOR.USBLogger.Tests
             throw new MissingFieldException(target.GetType().Name, name);
         }
 
+        public static void Set(object target, string name, object value)
+        {
+            target.GetType().GetField(name, Any).SetValue(target, value);
+        }
+
         public static object Call(object target, string method, params object[] args)
         {
             return target.GetType().GetMethod(method, Any).Invoke(target, args);
@@ -68,7 +73,7 @@ namespace SELDANOR.USBLogger.Tests
         }
 
         /// <summary>
-        /// A scratch copy of stubs/logger.xml, named by USBLOGGER_DEVICE while the test runs.
+        /// A scratch copy of stubs/logger.xml, for USBLOGGER_DEVICE to name.
         /// </summary>
         public static string ScratchLogger()
         {
@@ -76,7 +81,6 @@ namespace SELDANOR.USBLogger.Tests
             while (!File.Exists(Path.Combine(dir, "stubs", "logger.xml"))) dir = Path.GetDirectoryName(dir);
             string file = Path.Combine(Path.GetTempPath(), "logger-" + Guid.NewGuid().ToString("N") + ".xml");
             File.Copy(Path.Combine(dir, "stubs", "logger.xml"), file);
-            Environment.SetEnvironmentVariable("USBLOGGER_DEVICE", file);
             return file;
         }
     }
