@@ -30,6 +30,7 @@ namespace SELDANOR.USBLogger.Tests
         {
             // Plugged in after the window has loaded, so its start-up scan finds nothing.
             Environment.SetEnvironmentVariable("USBLOGGER_DEVICE", null);
+            UseWindowsFormsContext();
             frm.Show();
             Application.DoEvents();
             Environment.SetEnvironmentVariable("USBLOGGER_DEVICE", logger);

@@ -73,6 +73,25 @@ namespace SELDANOR.USBLogger.Tests
         }
 
         /// <summary>
+        /// Types a path into a file dialog's name box and presses Save or Open, as a user would.
+        /// </summary>
+        public static DialogResult AcceptFile(Form dialog, string path)
+        {
+            dialog.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && !c.Text.StartsWith("*")).Text = path;
+            dialog.Controls.OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
+            return DialogResult.None;
+        }
+
+        /// <summary>
+        /// The window thread's context, which the program has when USBDevice.Connected runs on it
+        /// (xunit runs tests under a context of its own).
+        /// </summary>
+        public static void UseWindowsFormsContext()
+        {
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+        }
+
+        /// <summary>
         /// A scratch copy of stubs/logger.xml, for USBLOGGER_DEVICE to name.
         /// </summary>
         public static string ScratchLogger()
@@ -87,7 +106,7 @@ namespace SELDANOR.USBLogger.Tests
 
     /// <summary>
     /// Answers each modal dialog as it opens: the answer callback gets the form (a message box is a
-    /// form under Mono) and closes it, e.g. by setting its DialogResult. Every dialog seen is kept
+    /// form under Mono) and closes it by its result, or itself when it gives None. Every dialog seen is kept
     /// with its text, in order.
     /// </summary>
     internal sealed class DialogAnswerer : IDisposable
@@ -106,7 +125,8 @@ namespace SELDANOR.USBLogger.Tests
                     seen.Add(f);
                     string text = f.GetType().Name == "MessageBoxForm" ? TestSupport.MessageText(f) : f.Name;
                     Texts.Add(text);
-                    f.DialogResult = answer(f, text);
+                    DialogResult result = answer(f, text);
+                    if (result != DialogResult.None) f.DialogResult = result;
                 }
             };
             timer.Start();

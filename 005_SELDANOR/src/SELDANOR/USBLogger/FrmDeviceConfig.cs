@@ -340,6 +340,8 @@ namespace SELDANOR.USBLogger
                 //设备参数更改
                 _Device.OnReceiveSetDeviceParamAck -= _Device_OnReceiveSetDeviceParamAck;
                 _Device.OnReceiveSetDeviceParamAck += _Device_OnReceiveSetDeviceParamAck;
+                _Device.OnReceiveSetDeviceInfoAck -= _Device_OnReceiveSetDeviceInfoAck;
+                _Device.OnReceiveSetDeviceInfoAck += _Device_OnReceiveSetDeviceInfoAck;
 
                 Model.DeviceInfo deviceInfo = new SELDANOR.USBLogger.Model.DeviceInfo();
                 deviceInfo.GetFrom(this);
