@@ -601,6 +601,9 @@ namespace SELDANOR.USBLogger
             {
                 var frm = new FrmDeviceConfig(_Device);
                 frm.ShowDialog();
+                // Disposed here, on the window's thread: left to the finalizer at exit, Mono fails
+                // on the window's already finalized fonts and the process ends with an error.
+                frm.Dispose();
             }
         }
 
