@@ -98,11 +98,6 @@ namespace SELDANOR.USBLogger.Device
         /// Context found by Connected; null raises the events on the reader thread.
         /// </summary>
         private SynchronizationContext _Context;
-        /// <summary>
-        /// Events waiting for the context, raised one at a time in arrival order.
-        /// </summary>
-        private readonly Queue<Action> _Pending = new Queue<Action>();
-        private readonly object _RaiseLock = new object();
 
         /// <summary>
         /// 1970-01-01, the origin of the logger's times.
@@ -177,11 +172,6 @@ namespace SELDANOR.USBLogger.Device
         public void DisConnect()
         {
             _Running = false;
-            // Replies not yet raised are dropped with the connection.
-            lock (_Pending)
-            {
-                _Pending.Clear();
-            }
             HidStream stream = _Stream;
             _Stream = null;
             if (stream != null)
@@ -437,9 +427,10 @@ namespace SELDANOR.USBLogger.Device
         }
 
         /// <summary>
-        /// Raises an event: posted to the context Connected found, in arrival order and one at a
-        /// time, or run at once on the calling thread when there was none. A handler's exception
-        /// is logged and does not stop the reader.
+        /// Raises an event on the context Connected found (the window's thread) and waits for the
+        /// handler to return, as a handler run on the reader thread would: a reply whose handler
+        /// opens a dialog holds the next reply back until the dialog closes. Without a context it
+        /// runs on the reader thread. A handler's exception is logged and does not stop the reader.
         /// </summary>
         private void Raise(Action raise)
         {
@@ -449,29 +440,14 @@ namespace SELDANOR.USBLogger.Device
                 RunHandler(raise);
                 return;
             }
-            lock (_Pending)
+            try
             {
-                _Pending.Enqueue(raise);
+                context.Send(_ => RunHandler(raise), null);
             }
-            context.Post(_ => RaisePending(), null);
-        }
-
-        /// <summary>
-        /// Raises the oldest waiting event. Each Post pairs with one queued event, and the lock
-        /// keeps a context that runs posts on several threads from raising two at once.
-        /// </summary>
-        private void RaisePending()
-        {
-            lock (_RaiseLock)
+            catch (Exception ex)
             {
-                Action raise;
-                lock (_Pending)
-                {
-                    if (_Pending.Count == 0)
-                        return;
-                    raise = _Pending.Dequeue();
-                }
-                RunHandler(raise);
+                // The window is gone (the program is closing).
+                AppLog.Write("USBDevice: event not raised: " + ex.Message);
             }
         }
 
