@@ -13,7 +13,6 @@ using SELDANOR.USBLogger.Common;
 using SELDANOR.USBLogger.Device.Protocol;
 using SELDANOR.USBLogger.Model;
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Threading;
