@@ -1,8 +1,8 @@
 /*
  * The logger jobs through FrmMain, with the stand-in and a scratch copy of the example logger:
  * load data (challenge, info, parameters, clock sync, count, download, curve and report), a TT
- * model, clearing, the status window, no logger, a removal, and the rules of the chain (the
- * challenge check, completion when the line goes quiet).
+ * model, clearing, the status window, no logger, a removal, the disposal of every window a job
+ * opens, and the rules of the chain (the challenge check, completion when the line goes quiet).
  */
 using System;
 using System.Collections.Generic;
@@ -188,6 +188,43 @@ namespace SELDANOR.USBLogger.Tests
             Assert.Equal(FileValue("BeginRecordTime"), shown["BeginRecordTime"]);
             Assert.Equal(FileValue("ManufactureTime"), shown["ManufactureTime"]);
             Assert.Equal("℃", shown["UseF"]);
+        }
+
+        [Fact]
+        public void EveryWindowIsDisposedOnceDoneAndTheProgressWindowWithTheMainWindow()
+        {
+            var opened = new List<Form>();
+            using (var answers = new DialogAnswerer((f, t) =>
+            {
+                opened.Add(f);
+                if (f is FrmSaveRecords)
+                {
+                    f.BeginInvoke(new Action(() => Get<Button>(f, "btnOK").PerformClick()));
+                    return DialogResult.None;
+                }
+                if (f is FrmRename) Get<TextBox>(f, "txtName").Text = "Renamed";
+                return t == Text("Global", "Msg", "NeedTimingConfirm") ? DialogResult.No : DialogResult.OK;
+            }))
+            {
+                Click(frm, "tsbtnLoadData_Click");
+                Assert.True(Pump(() => answers.Texts.Contains(Text("FrmSaveRecords", "Msg", "SaveSuccess")) && !opened.Last().Visible), string.Join("|", answers.Texts));
+                Click(frm, "btnQuery_Click");
+                Get<ListBox>(frm, "lstRecName").SelectedIndex = 0;
+                Click(frm, "btnRenameRec_Click");
+                Click(frm, "tsbtnDeviceStatus_Click");
+                Click(frm, "mnuAbout_Click");
+            }
+            DlgSplash2 splash = DlgSplash2.Instance;
+            List<Form> windows = opened.Where(f => f.GetType().Name != "MessageBoxForm").ToList();
+            Assert.Equal(new[] { "DlgNotice", "FrmSaveRecords", "FrmRename", "FrmDeviceStatus", "FrmAbout" }, windows.Select(f => f.Name));
+
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            frm.Close();
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            Assert.All(windows, f => Assert.True(f.IsDisposed, f.Name));
+            Assert.True(splash.IsDisposed);
         }
 
         [Fact]

@@ -2,7 +2,7 @@
  * The one progress window of a download, shown over its Holder (the main window) while readings
  * arrive. Every member may be called from FrmMain's worker thread: the work is handed to the
  * window's thread. Showing it again while it is up changes nothing, so two ShowSplash calls in a
- * row leave one window.
+ * row leave one window. The main window disposes it when it closes; Instance then makes a new one.
  */
 using System;
 using System.Drawing;
@@ -21,7 +21,7 @@ namespace SELDANOR.USBLogger
         {
             get
             {
-                if (_Instance == null)
+                if (_Instance == null || _Instance.IsDisposed)
                     _Instance = new DlgSplash2();
                 return _Instance;
             }

@@ -372,7 +372,10 @@ namespace SELDANOR.USBLogger
                 // assumed to be on it.
                 Invoke(new Action(() =>
                 {
-                     if ( new DlgNotice(data.Count).ShowDialog() == DialogResult.OK)
+                    var notice = new DlgNotice(data.Count);
+                    DialogResult answer = notice.ShowDialog();
+                    notice.Dispose();
+                    if (answer == DialogResult.OK)
                     {
                         _DataList = null;
                         isReceiveDataCompleated = false;
@@ -530,6 +533,7 @@ namespace SELDANOR.USBLogger
         private void FormMain_Load(object sender, EventArgs e)
         {
             DlgSplash2.Instance.Holder = this;
+            FormClosed += (s, a) => DlgSplash2.Instance.Dispose();
             System.Diagnostics.Debug.Listeners.Add(new ConsoleTraceListener());
 
             // If the monitor cannot register for device messages, loading stops and no startup
@@ -624,6 +628,7 @@ namespace SELDANOR.USBLogger
 
             var frm = new FrmSaveRecords(_DeviceInfo, _DeviceParam, _DataList);
             frm.ShowDialog();
+            frm.Dispose();
         }
 
         private static string SqlText(string value)
@@ -881,7 +886,10 @@ namespace SELDANOR.USBLogger
         private void mnuExit_Click(object sender, EventArgs e)
         {
             // Environment.Exit ends the process at once, without running the form's closing
-            // events.
+            // events. The windows this one owns are disposed first: left to the finalizer, Mono fails
+            // on them at exit. They are the progress window and, under Mono, each message box shown
+            // so far, which Mono gives this window as owner and never disposes.
+            foreach (Form owned in OwnedForms) owned.Dispose();
             System.Environment.Exit(0);
         }
 
@@ -1006,6 +1014,7 @@ namespace SELDANOR.USBLogger
                         btnQuery_Click(sender, e);
                     }
                 }
+                frm.Dispose();
             }
         }
 
@@ -1060,6 +1069,7 @@ namespace SELDANOR.USBLogger
             {
                 FrmDeviceStatus frm = new FrmDeviceStatus(_Device);
                 frm.ShowDialog();
+                frm.Dispose();
             }
         }
 
@@ -1072,6 +1082,7 @@ namespace SELDANOR.USBLogger
         {
             FrmAbout frm = new FrmAbout();
             frm.ShowDialog();
+            frm.Dispose();
         }
 
         private void mnuHelp_Click(object sender, EventArgs e)
