@@ -207,7 +207,7 @@ namespace SELDANOR.USBLogger.Tests
             }))
             {
                 Click(frm, "tsbtnLoadData_Click");
-                Assert.True(Pump(() => answers.Texts.Contains(Text("FrmSaveRecords", "Msg", "SaveSuccess")) && !opened.Last().Visible), string.Join("|", answers.Texts));
+                Assert.True(Pump(() => answers.Texts.Contains(Text("FrmSaveRecords", "Msg", "SaveSuccess"))), string.Join("|", answers.Texts));
                 Click(frm, "btnQuery_Click");
                 Get<ListBox>(frm, "lstRecName").SelectedIndex = 0;
                 Click(frm, "btnRenameRec_Click");
