@@ -1,9 +1,12 @@
 /*
  * The rules the jobs rest on: the "hh:mm:ss" text twins of the logger's intervals, the node address
- * kept in the MAC, and Resolver's decoding of the logger's replies.
+ * kept in the MAC, Resolver's decoding of the logger's replies, and the common helpers (the UTF-8
+ * check, the delayed task).
  */
 using System;
 using System.Text;
+using System.Threading;
+using SELDANOR.USBLogger.Common;
 using SELDANOR.USBLogger.Device.Protocol;
 using SELDANOR.USBLogger.Model;
 using Xunit;
@@ -107,6 +110,25 @@ namespace SELDANOR.USBLogger.Tests
             RecordInfo c = count.ToDataCount();
             Assert.Equal(258, c.Count);
             Assert.Equal("TH20", c.DeviceModel);
+        }
+
+        [Fact]
+        public void IsUtf8TellsUtf8FromGbk()
+        {
+            Assert.True(GlobalData.IsUtf8(Encoding.UTF8.GetBytes("中国")));
+            Assert.False(GlobalData.IsUtf8(new byte[] { 0xD6, 0xD0, 0xB9, 0xFA }));   // 中国 in GBK
+        }
+
+        [Fact]
+        public void AnAbortedDelayNeverRunsItsCallback()
+        {
+            int runs = 0;
+            var task = new DelayTask();
+            task.Delay(1, () => runs++);
+            Thread.Sleep(100);
+            task.Abort();
+            Thread.Sleep(1500);
+            Assert.Equal(0, runs);
         }
     }
 }

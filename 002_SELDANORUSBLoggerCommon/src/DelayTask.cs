@@ -36,9 +36,10 @@ namespace SELDANOR.USBLogger.Common
         /// </summary>
         public void Abort()
         {
-            // Does nothing if Delay was never called.
+            // Does nothing if Delay was never called or its thread has ended. A thread that is
+            // still sleeping counts as alive, so its callback never runs.
             if (thread != null)
-                if (thread.ThreadState == System.Threading.ThreadState.Running)
+                if (thread.IsAlive)
                     thread.Abort();
         }
 

@@ -1,7 +1,7 @@
 /*
  * Holds a static hashtable for shared data and two checks that judge whether a byte buffer is
  * UTF-8. IsUtf8 accepts a UTF-8 byte order mark at once; otherwise it scans every byte and rejects
- * only lead bytes whose expected followers are missing or lack the high bit. IsValidUtf8 walks
+ * only lead bytes whose expected followers are missing or not 10xxxxxx. IsValidUtf8 walks
  * sequence by sequence, sizing each one from its lead byte and requiring every follower to be
  * 10xxxxxx.
  */
@@ -30,14 +30,15 @@ namespace SELDANOR.USBLogger.Common
                 return true;
             // The index advances one byte at a time, so follower bytes are also tested as possible
             // leads, and a byte matching none of the three masks passes. Example: {0xC3, 0xA9}
-            // gives 0xC3 & 0xE0 = 0xC0, and 0xA9 has its high bit set, so the result is true.
+            // gives 0xC3 & 0xE0 = 0xC0, and 0xA9 is 10xxxxxx, so the result is true; GBK's
+            // {0xD6, 0xD0, 0xB9, 0xFA} fails at once, since 0xD0 is 110xxxxx.
             for (int i = 0; i < buff.Length; i++)
             {
                 if ((buff[i] & 0xE0) == 0xC0)
                 {
                     // A two-byte lead in the last position has no follower and returns false; the
                     // three- and four-byte checks below bound the index the same way.
-                    if (i + 1 >= buff.Length || (buff[i + 1] & 0x80) != 0x80)
+                    if (i + 1 >= buff.Length || (buff[i + 1] & 0xC0) != 0x80)
                     {
                         return false;
                     }
@@ -45,8 +46,8 @@ namespace SELDANOR.USBLogger.Common
                 if ((buff[i] & 0xF0) == 0xE0)
                 {
                     if (i + 2 >= buff.Length
-                    || (buff[i + 1] & 0x80) != 0x80
-                    || (buff[i + 2] & 0x80) != 0x80)
+                    || (buff[i + 1] & 0xC0) != 0x80
+                    || (buff[i + 2] & 0xC0) != 0x80)
                     {
                         return false;
                     }
@@ -54,9 +55,9 @@ namespace SELDANOR.USBLogger.Common
                 if ((buff[i] & 0xF8) == 0xF0)
                 {
                     if (i + 3 >= buff.Length
-                    || (buff[i + 1] & 0x80) != 0x80
-                    || (buff[i + 2] & 0x80) != 0x80
-                    || (buff[i + 3] & 0x80) != 0x80)
+                    || (buff[i + 1] & 0xC0) != 0x80
+                    || (buff[i + 2] & 0xC0) != 0x80
+                    || (buff[i + 3] & 0xC0) != 0x80)
                     {
                         return false;
                     }
