@@ -80,13 +80,16 @@ namespace SELDANOR.USBLogger.DataAccess
             int result = 0;
             using (SQLiteConnection conn = new SQLiteConnection(_connString))
             {
-                conn.Open();
                 SQLiteCommand cmd = new SQLiteCommand();
-                SQLiteTransaction tx = conn.BeginTransaction();
-                cmd.Connection = conn;
-                cmd.Transaction = tx;
+                SQLiteTransaction tx = null;
                 try
                 {
+                    // Opening and beginning inside the try: a file that cannot be opened or is
+                    // locked also returns 0.
+                    conn.Open();
+                    tx = conn.BeginTransaction();
+                    cmd.Connection = conn;
+                    cmd.Transaction = tx;
                     foreach (KeyValuePair<string, object[]> sql in sqlList)
                     {
                         if (sql.Key.Trim() != "")
@@ -102,7 +105,8 @@ namespace SELDANOR.USBLogger.DataAccess
                 }
                 catch (Exception)
                 {
-                    tx.Rollback();
+                    if (tx != null)
+                        tx.Rollback();
                     // Reset to 0 because the rows counted before the failure were rolled back.
                     result = 0;
                 }
