@@ -2,7 +2,8 @@
  * The logger jobs through FrmMain, with the stand-in and a scratch copy of the example logger:
  * load data (challenge, info, parameters, clock sync, count, download, curve and report), a TT
  * model, clearing, the status window, no logger, a removal, the disposal of every window a job
- * opens, and the rules of the chain (the challenge check, completion when the line goes quiet).
+ * opens, and the rules of the chain (the challenge check, completion when the line goes quiet, the
+ * commands' bounded wait for a logger that fails the challenge).
  */
 using System;
 using System.Collections.Generic;
@@ -188,6 +189,30 @@ namespace SELDANOR.USBLogger.Tests
             Assert.Equal(FileValue("BeginRecordTime"), shown["BeginRecordTime"]);
             Assert.Equal(FileValue("ManufactureTime"), shown["ManufactureTime"]);
             Assert.Equal("℃", shown["UseF"]);
+        }
+
+        [Fact]
+        public void ConfigAndStatusStopWaitingForALoggerThatFailsTheChallenge()
+        {
+            foreach (string command in new[] { "tsCmdDeviceConfig_Click", "tsbtnDeviceStatus_Click" })
+            {
+                Get<USBDevice>(frm, "_Device")?.DisConnect();
+                Set(frm, "_Device", null);
+                bool stillWaiting = false;
+                using (var late = new System.Windows.Forms.Timer { Interval = 10000 })
+                using (new DialogAnswerer((f, t) => DialogResult.Cancel))
+                {
+                    late.Tick += (s, e) => { late.Stop(); stillWaiting = true; Set(frm, "loadData", true); };
+                    late.Start();
+                    // Runs at the first message the command's wait handles, after the challenge
+                    // went out, so the logger's answer no longer matches.
+                    frm.BeginInvoke(new Action(() => Set(frm, "randNum", (ushort)(Get<ushort>(frm, "randNum") ^ 1))));
+                    Click(frm, command);
+                }
+                Assert.False(stillWaiting, command);
+                Assert.Null(Get<DeviceInfo>(frm, "_DeviceInfo"));
+                Assert.True(Get<bool>(frm, "loadData"));
+            }
         }
 
         [Fact]

@@ -131,9 +131,12 @@ namespace SELDANOR.USBLogger
             // Polls htData every millisecond until cancelled. For each entry, the byte at index 3
             // selects the packet kind; only 0x03 is parsed as history readings and other kinds are
             // removed unread. An exception in one pass is swallowed and polling continues.
+            // The loop keeps the token it started with, so a later StartThread, which replaces
+            // cancelTokenSrc, still ends it.
+            CancellationToken token = cancelTokenSrc.Token;
             Task.Factory.StartNew(() =>
             {
-                while (!cancelTokenSrc.IsCancellationRequested)
+                while (!token.IsCancellationRequested)
                 {
                     try
                     {
@@ -198,7 +201,7 @@ namespace SELDANOR.USBLogger
                 // Runs when the loop ends, so packets left from this transfer cannot be parsed
                 // into the next one.
                 GlobalData.htData.Clear();
-            }, cancelTokenSrc.Token);
+            }, token);
 
         }
 
@@ -590,15 +593,18 @@ namespace SELDANOR.USBLogger
                 if (insert)
                 {
                     // Pumps messages so the device replies can be handled on this thread, until
-                    // the parameter reply sets loadData back to true.
-                    while (!loadData)
+                    // the parameter reply sets loadData back to true, or for 5 seconds when the
+                    // logger does not answer or fails the challenge; the flag is then reset.
+                    DateTime waitStart = DateTime.Now;
+                    while (!loadData && (DateTime.Now - waitStart).TotalSeconds < 5)
                     {
                         Application.DoEvents();
                     }
+                    loadData = true;
                 }
                 else
                 {
-                    loadData = false;
+                    loadData = true;
                 }
             }
             if (_Device != null)
@@ -949,14 +955,16 @@ namespace SELDANOR.USBLogger
                 }
                 if (insert)
                 {
-                    while (!loadData)
+                    DateTime waitStart = DateTime.Now;
+                    while (!loadData && (DateTime.Now - waitStart).TotalSeconds < 5)
                     {
                         Application.DoEvents();
                     }
+                    loadData = true;
                 }
                 else
                 {
-                    loadData = false;
+                    loadData = true;
                 }             
             }
             if (_Device != null)
@@ -1055,14 +1063,16 @@ namespace SELDANOR.USBLogger
                 }
                 if (insert)
                 {
-                    while (!loadData)
+                    DateTime waitStart = DateTime.Now;
+                    while (!loadData && (DateTime.Now - waitStart).TotalSeconds < 5)
                     {
                         Application.DoEvents();
                     }
+                    loadData = true;
                 }
                 else
                 {
-                    loadData = false;
+                    loadData = true;
                 }
             }
             if (_Device!=null)
