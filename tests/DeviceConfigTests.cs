@@ -1,7 +1,7 @@
 /*
  * The device configuration window over the stand-in logger: the read chain, reading again, the
- * MAC check, writing changed settings and reading them back, setting the clock, the timing check
- * box, and exporting and importing the settings.
+ * MAC and number checks, writing changed settings and reading them back, setting the clock, the
+ * timing check box, and exporting and importing the settings.
  */
 using System;
 using System.Globalization;
@@ -105,7 +105,7 @@ namespace SELDANOR.USBLogger.Tests
         }
 
         [Fact]
-        public void AMacThatIsNotEightHexDigitsIsRefusedAndNothingIsSent()
+        public void AMacOrALimitThatIsNotValidIsRefusedAndNothingIsSent()
         {
             using (FrmDeviceConfig frm = Open())
             {
@@ -114,6 +114,12 @@ namespace SELDANOR.USBLogger.Tests
                 answers.Texts.Clear();
                 Click(frm, "btnWrite_Click");
                 Assert.Equal(new[] { Text("FrmDeviceConfig", "Msg", "MACError") }, answers.Texts);
+
+                C<TextBox>(frm, "txtDeviceMAC").Text = "1A2B3C4D";
+                C<TextBox>(frm, "txtHumCalibration").Text = "abc";
+                answers.Texts.Clear();
+                Click(frm, "btnWrite_Click");
+                Assert.Equal(new[] { Text("FrmDeviceConfig", "Msg", "NumberError") }, answers.Texts);
                 Pump(() => false, 300);
                 Assert.Equal(before, File.ReadAllText(logger));
             }

@@ -9,6 +9,7 @@
  */
 using System;
 using System.ComponentModel;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace SELDANOR.USBLogger  
@@ -314,6 +315,12 @@ namespace SELDANOR.USBLogger
             {
                 MessageBox.Show(Lan[this.Name, "Msg", "MACError"]);
             }
+            // The limits and calibrations are converted only after the clear, so text that is not
+            // a number is refused here, before the device data is cleared.
+            else if (new[] { txtTemUpperLimit, txtTemLowerLimit, txtHumUpperLimit, txtHumLowerLimit, txtTemCalibration, txtHumCalibration }.Any(t => !float.TryParse(t.Text, out _)))
+            {
+                MessageBox.Show(Lan[this.Name, "Msg", "NumberError"]);
+            }
             else
             {
                 // No is the default answer; Yes leads to ClearDeviceData, so the device data is
@@ -363,7 +370,7 @@ namespace SELDANOR.USBLogger
                 deviceParam.TimerStopSecond = string.IsNullOrEmpty(dtpTimerStopSecond.Text.Trim()) ? 0 : (int)(dtpTimerStopSecond.Value - new DateTime(1970, 1, 1)).TotalSeconds;
 
                 // Limits and calibrations go to the device in tenths, so 25.5 typed becomes 255.
-                // Convert.ToSingle throws on text that is not a number.
+                // btnWrite_Click has checked that each box holds a number.
                 deviceParam.TemLowerLimit = Convert.ToSingle(txtTemLowerLimit.Text) * 10;
                 deviceParam.TemUpperLimit = Convert.ToSingle(txtTemUpperLimit.Text) * 10;
                 deviceParam.HumLowerLimit = Convert.ToSingle(txtHumLowerLimit.Text) * 10;
