@@ -1,6 +1,7 @@
 /*
  * Texts: Help > Language switches every open form's texts at once through BaseForm and
- * MultilanManager, and each language file holds the messages the code looks up.
+ * MultilanManager (a disposed form no longer listens), and each language file holds the messages
+ * the code looks up.
  */
 using System;
 using System.Windows.Forms;
@@ -37,6 +38,12 @@ namespace SELDANOR.USBLogger.Tests
                 Click(frm, "中文简体ToolStripMenuItem_Click");
                 Assert.Equal("查询", query.Text);
                 Assert.Equal("设备", menu.Text);
+
+                // A closed and disposed window no longer listens for a change.
+                var about = new FrmAbout();
+                int listening = Get<Delegate>(MultilanManager.Instance, "OnLanguageChanged").GetInvocationList().Length;
+                about.Dispose();
+                Assert.Equal(listening - 1, Get<Delegate>(MultilanManager.Instance, "OnLanguageChanged").GetInvocationList().Length);
             }
         }
 

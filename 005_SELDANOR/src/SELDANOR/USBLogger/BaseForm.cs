@@ -22,8 +22,12 @@ namespace SELDANOR.USBLogger
             : base()
         {
             this.Load += BaseForm_Load;
-            Lan.OnLanguageChanged += (s, l) =>
+            OnLanguageChanagedHandler setLanguage = (s, l) =>
                 this.SetLanaguage();
+            Lan.OnLanguageChanged += setLanguage;
+            // The shared manager would otherwise keep every form alive and update it after it
+            // is gone.
+            this.Disposed += (s, e) => Lan.OnLanguageChanged -= setLanguage;
         }
 
         void BaseForm_Load(object sender, EventArgs e)
