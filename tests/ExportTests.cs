@@ -6,9 +6,11 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using SELDANOR.USBLogger.Model;
 using Xunit;
@@ -114,15 +116,43 @@ namespace SELDANOR.USBLogger.Tests
             Assert.True(HasPicture(file + ".docx"));
         }
 
+        private static string PdfText(string pdf)
+        {
+            var p = Process.Start(new ProcessStartInfo("pdftotext", "\"" + pdf + "\" -") { RedirectStandardOutput = true, UseShellExecute = false });
+            string text = p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
+            return text;
+        }
+
         [Fact]
         public void PdfExportHoldsTheReadingsAndTheChart()
         {
             Download();
+            // One header pair leaves the last summary row half filled, and with no font beside the
+            // exe the one in the system's fonts folder is taken. This comes first: iText keeps a
+            // font it has loaded by its path, and would not look for the file again.
+            string font = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "simhei.ttf");
+            string fonts = Environment.GetFolderPath(Environment.SpecialFolder.Fonts);
+            string systemFont = Path.Combine(fonts, "simhei.ttf");
+            bool hadFolder = Directory.Exists(fonts), hadFont = File.Exists(systemFont);
+            if (!hadFont) Directory.CreateDirectory(fonts);
+            if (!hadFont) File.Copy(font, systemFont);
+            File.Move(font, font + ".away");
+            try
+            {
+                var header = new List<KeyValuePair<string, string>> { new KeyValuePair<string, string>("MAC", "1A2B3C4D") };
+                Assert.Equal(export.ExportSuccess, export.ExportPDF(readings, file + "2.pdf", "", "℃", "%", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "curve.bmp"), header));
+            }
+            finally
+            {
+                File.Move(font + ".away", font);
+                if (!hadFont) File.Delete(systemFont);
+                if (!hadFolder) Directory.Delete(fonts);
+            }
+            AssertHoldsTheReadings(PdfText(file + "2.pdf"));
+
             Assert.Equal(export.ExportSuccess, Export(ExportType.Pdf, ".pdf"));
-            var p = Process.Start(new ProcessStartInfo("pdftotext", "\"" + file + ".pdf\" -") { RedirectStandardOutput = true, UseShellExecute = false });
-            string text = p.StandardOutput.ReadToEnd();
-            p.WaitForExit();
-            AssertHoldsTheReadings(text);
+            AssertHoldsTheReadings(PdfText(file + ".pdf"));
             Assert.Contains("/Subtype/Image", File.ReadAllText(file + ".pdf").Replace(" /", "/"));
         }
 
@@ -146,6 +176,25 @@ namespace SELDANOR.USBLogger.Tests
             Assert.Contains("2026-05-20 08:05:00", text);
             Assert.DoesNotContain("2026-05-20 08:00:00", text);
             Assert.DoesNotContain("2026-05-20 08:15:00", text);
+
+            // Another range under a culture with decimal commas: only its readings reach the
+            // page, with decimal points.
+            var scripts = new List<string>();
+            browser.TextChanged += (s, e) => scripts.Add(browser.Text);
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Get<DateTimePicker>(report, "dtpStart").Value = readings[3].RecordTime;
+                Get<DateTimePicker>(report, "dtpEnd").Value = readings[3].RecordTime;
+                Click(report, "btnRefresh_Click");
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+            Assert.Contains(",25.1]", browser.Text);
+            Assert.DoesNotContain(scripts, t => t.Contains(",23.4]"));
         }
 
         [Fact]

@@ -10,6 +10,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -172,6 +173,11 @@ namespace SELDANOR.USBLogger
         }
 
         /// <summary>
+        /// The page-load handler of the latest LoadHighStock call.
+        /// </summary>
+        private EventHandler documentCompleted;
+
+        /// <summary>
         /// load highcharts
         /// </summary>
         /// <param name="dataList"></param>
@@ -186,8 +192,10 @@ namespace SELDANOR.USBLogger
             {
                 // The handler is attached before Navigate so that the page's completion triggers
                 // the data load. The script calls LoadData inside the page, so it can only run
-                // after the document exists.
-                wbContent.DocumentCompleted += (s, e) =>
+                // after the document exists. The previous call's handler is removed first, so only
+                // this call's list reaches the page.
+                wbContent.DocumentCompleted -= documentCompleted;
+                documentCompleted = (s, e) =>
                     {
                         //load data
                         StringBuilder json = new StringBuilder();
@@ -212,15 +220,16 @@ namespace SELDANOR.USBLogger
                             string date = (item.RecordTime.ToUniversalTime().Ticks - 621355968000000000L) / 10000L + "";
                             timeData.Add(item.RecordTime.ToString("yyyy-MM-dd HH:mm"));
                             // Each reading becomes "[x,value],", pairing the same x with the
-                            // temperature and humidity values.
-                            temData.Append("[" + date + "," + item.Tem + "],");
-                            humData.Append("[" + date + "," + item.Hum + "],");
+                            // temperature and humidity values, written with a decimal point
+                            // whatever the culture.
+                            temData.Append("[" + date + "," + item.Tem.ToString(CultureInfo.InvariantCulture) + "],");
+                            humData.Append("[" + date + "," + item.Hum.ToString(CultureInfo.InvariantCulture) + "],");
                             // The limits repeat at every timestamp, so each limit line spans
                             // exactly the data's x range.
-                            temUpperData.Append("[" + date + "," + this.TemUpperLimit + "],");
-                            temLowerData.Append("[" + date + "," + this.TemLowerLimit + "],");
-                            humUpperData.Append("[" + date + "," + this.HumUpperLimit + "],");
-                            humLowerData.Append("[" + date + "," + this.HumLowerLimit + "],");
+                            temUpperData.Append("[" + date + "," + this.TemUpperLimit.ToString(CultureInfo.InvariantCulture) + "],");
+                            temLowerData.Append("[" + date + "," + this.TemLowerLimit.ToString(CultureInfo.InvariantCulture) + "],");
+                            humUpperData.Append("[" + date + "," + this.HumUpperLimit.ToString(CultureInfo.InvariantCulture) + "],");
+                            humLowerData.Append("[" + date + "," + this.HumLowerLimit.ToString(CultureInfo.InvariantCulture) + "],");
                         }
                         // Removes the comma left after the last pair; for example,
                         // "[1,20],[2,21]," becomes "[1,20],[2,21]".
@@ -242,7 +251,7 @@ namespace SELDANOR.USBLogger
                                         // two temperature limit labels and arrays, the two
                                         // humidity limit labels and arrays, the time labels, then
                                         // the four limit values as strings.
-                                        ctx.EvaluateScript("LoadData('" + EscapeJs(this.MainTitle) + "','" + EscapeJs(temName) + "','[" + temData.ToString() + "]','" + EscapeJs(humName) + "','[" + humData.ToString() + "]', '" + EscapeJs(TemUpperLimitText) + "','" + EscapeJs(TemLowerLimitText) + "', '[" + temUpperData.ToString() + "]', '[" + temLowerData.ToString() + "]', '" + EscapeJs(HumUpperLimitText) + "','" + EscapeJs(HumLowerLimitText) + "', '[" + humUpperData.ToString() + "]', '[" + humLowerData.ToString() + "]'," + string.Format("'[{0}]','{1}','{2}','{3}','{4}')", string.Join(",", timeData), TemUpperLimit, TemLowerLimit, HumUpperLimit, HumLowerLimit), wbContent.Window.DomWindow);
+                                        ctx.EvaluateScript("LoadData('" + EscapeJs(this.MainTitle) + "','" + EscapeJs(temName) + "','[" + temData.ToString() + "]','" + EscapeJs(humName) + "','[" + humData.ToString() + "]', '" + EscapeJs(TemUpperLimitText) + "','" + EscapeJs(TemLowerLimitText) + "', '[" + temUpperData.ToString() + "]', '[" + temLowerData.ToString() + "]', '" + EscapeJs(HumUpperLimitText) + "','" + EscapeJs(HumLowerLimitText) + "', '[" + humUpperData.ToString() + "]', '[" + humLowerData.ToString() + "]'," + string.Format(CultureInfo.InvariantCulture, "'[{0}]','{1}','{2}','{3}','{4}')", string.Join(",", timeData), TemUpperLimit, TemLowerLimit, HumUpperLimit, HumLowerLimit), wbContent.Window.DomWindow);
                                     }
                                 }));
                         }
@@ -250,6 +259,7 @@ namespace SELDANOR.USBLogger
                         {
                         }
                     };
+                wbContent.DocumentCompleted += documentCompleted;
                 // The page is loaded from the application directory. Loading is asynchronous, so
                 // the handler runs later, and only setup errors reach the log below.
                 wbContent.Navigate(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "historyChart.html"));

@@ -580,14 +580,14 @@ namespace SELDANOR.USBLogger
                 try
                 {
                     // The font file is looked up beside the executable first and, if that throws,
-                    // in a Fonts folder under Environment.SystemDirectory. If both fail, the outer
+                    // in the system's fonts folder (Windows\Fonts). If both fail, the outer
                     // catch returns the failure text. IDENTITY_H encodes text as Unicode so the
                     // Chinese labels can be drawn, and false leaves the font unembedded.
                     bf = BaseFont.CreateFont(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "simhei.ttf"), BaseFont.IDENTITY_H, false);
                 }
                 catch
                 {
-                    bf = BaseFont.CreateFont(Path.Combine(Environment.SystemDirectory, @"Fonts\simhei.ttf"), BaseFont.IDENTITY_H, false);
+                    bf = BaseFont.CreateFont(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Fonts), "simhei.ttf"), BaseFont.IDENTITY_H, false);
                 }
 
 
@@ -624,7 +624,8 @@ namespace SELDANOR.USBLogger
                     // cells fill left to right. With an even number of header pairs, each
                     // temperature statistic sits beside its humidity counterpart. With 3 pairs,
                     // the header fills row one and the left half of row two, so the export time
-                    // pair lands on the right of row two.
+                    // pair lands on the right of row two and the average humidity pair ends a
+                    // half-filled last row.
                     table_info.SetWidths(new float[] { 20, 40, 20, 40 });
 
                     foreach (KeyValuePair<string, string> kvp in headerInfo)
@@ -668,6 +669,8 @@ namespace SELDANOR.USBLogger
                     table_info.AddCell(new PdfPCell(new Phrase(this._AvgHumText, font)));
                     table_info.AddCell(new PdfPCell(new Phrase(avgHum.ToString("f1"), font)));
 
+                    // Fills out a half-filled last row, which iText would otherwise drop.
+                    table_info.CompleteRow();
                     // 将表格加到文档
                     doc.Add(table_info);
 
