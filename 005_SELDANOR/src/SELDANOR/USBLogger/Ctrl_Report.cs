@@ -405,6 +405,11 @@ namespace SELDANOR.USBLogger
             return "";
         }
         /// <summary>
+        /// The chart's double-click handler of the latest draw.
+        /// </summary>
+        private MouseEventHandler restoreScale;
+
+        /// <summary>
         /// 绘制曲线
         /// </summary>
         public void DrawReportCauve()
@@ -569,15 +574,19 @@ namespace SELDANOR.USBLogger
                 myPane.Chart.Fill = new Fill(
                   Color.White, Color.LightGray, 45f);
                 
-                // Shows a point's values on mouse hover through the handler subscribed next.
+                // Shows a point's values on mouse hover through the handler subscribed next. Both
+                // handlers are removed before they are added, so redraws do not stack them.
                 zedGraphControl1.IsShowPointValues = true;
+                zedGraphControl1.PointValueEvent -= new ZedGraphControl.PointValueHandler(ZedGraphControl1_PointValueEvent);
                 zedGraphControl1.PointValueEvent += new ZedGraphControl.PointValueHandler(ZedGraphControl1_PointValueEvent);
 
                 // A double click on the chart undoes any zoom on this pane.
-                zedGraphControl1.MouseDoubleClick += (s, e) =>
+                zedGraphControl1.MouseDoubleClick -= restoreScale;
+                restoreScale = (s, e) =>
                 {
                     zedGraphControl1.RestoreScale(myPane);
                 };
+                zedGraphControl1.MouseDoubleClick += restoreScale;
                 // AxisChange recalculates the scales for the new curves, and Refresh paints right
                 // away so that the image captured below shows the new chart.
                 zedGraphControl1.AxisChange();
@@ -590,8 +599,9 @@ namespace SELDANOR.USBLogger
                 
                 // Saves the on-screen chart to the file the Excel, Word and PDF exports read; any
                 // failure here is swallowed by the catch below.
-                Bitmap bmp = new Bitmap(zedGraphControl1.GetImage());
-                bmp.Save(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "curve.bmp"));
+                using (Image image = zedGraphControl1.GetImage())
+                using (Bitmap bmp = new Bitmap(image))
+                    bmp.Save(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "curve.bmp"));
             }
             catch (Exception) { }
         }
