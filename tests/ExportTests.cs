@@ -1,7 +1,9 @@
 /*
  * The report's exports through Ctrl_Report and Export as FrmMain joins them: text, Excel, Word and
- * PDF hold every reading of the range, the summary and (but for text) the chart; Refresh narrows
- * the range; a cancelled dialog writes nothing; an export before any data reports the failure.
+ * PDF hold every reading of the range, the summary and (but for text) the chart, the PDF also with
+ * a half-filled summary row and the system's font; Refresh narrows the range, and the curve page
+ * gets only the latest range, with decimal points; a cancelled dialog writes nothing; an export
+ * before any data reports the failure.
  */
 using System;
 using System.Collections.Generic;
