@@ -257,6 +257,7 @@ namespace SELDANOR.USBLogger
                         }
                         catch (Exception err)
                         {
+                            AppLog.Write(err.ToString());
                         }
                     };
                 wbContent.DocumentCompleted += documentCompleted;
@@ -269,6 +270,11 @@ namespace SELDANOR.USBLogger
                 AppLog.Write(ex.ToString());
             }
         }
+
+        /// <summary>
+        /// The chart's double-click handler of the latest LoadZedGraph call.
+        /// </summary>
+        private MouseEventHandler restoreScale;
 
         /// <summary>
         /// load zedgraph 
@@ -419,9 +425,13 @@ namespace SELDANOR.USBLogger
                 // Hovering shows point values, and ZedGraphControl1_PointValueEvent supplies the
                 // shown text.
                 zedGraphControl1.IsShowPointValues = true;
+                zedGraphControl1.PointValueEvent -= ZedGraphControl1_PointValueEvent;
                 zedGraphControl1.PointValueEvent += ZedGraphControl1_PointValueEvent;
-                // A double-click undoes any zoom by restoring the pane's original scale.
-                this.zedGraphControl1.MouseDoubleClick += (s, e) => { zedGraphControl1.RestoreScale(graphPane); };
+                // A double-click undoes any zoom by restoring the pane's original scale. The
+                // previous load's handler is removed first, so loads do not stack them.
+                this.zedGraphControl1.MouseDoubleClick -= restoreScale;
+                restoreScale = (s, e) => { zedGraphControl1.RestoreScale(graphPane); };
+                this.zedGraphControl1.MouseDoubleClick += restoreScale;
                 // Tell ZedGraph to refigure the         
                 // axes since the data have changed      
                 zedGraphControl1.AxisChange();

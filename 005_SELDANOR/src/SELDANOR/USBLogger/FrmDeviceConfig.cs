@@ -328,7 +328,9 @@ namespace SELDANOR.USBLogger
                 if (MessageBox.Show(Lan[this.Name, "Msg", "WriteParamConfirm"], Lan[this.Name, "Msg", "WriteParamConfirmTitle"], MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
                 {
                 
-                    // Plain +=, because the ack handler removes itself on arrival.
+                    // Removed before it is added, so a second Yes before the ack arrives does not
+                    // subscribe it twice; the ack handler also removes itself on arrival.
+                    _Device.OnReceiveClearAck -= new SELDANOR.USBLogger.Device.OnReceiveClearDeviceDataAckHandler(_Device_OnReceiveClearAck);
                     _Device.OnReceiveClearAck += new SELDANOR.USBLogger.Device.OnReceiveClearDeviceDataAckHandler(_Device_OnReceiveClearAck);
                     _Device.ClearDeviceData();
                 }
@@ -407,10 +409,15 @@ namespace SELDANOR.USBLogger
         /// <param name="e">关闭事件</param>
         private void FrmDeviceConfig_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Detaches the chain handlers, so info or parameter replies arriving after closing no
-            // longer reach this form.
+            // Detaches the chain and ack handlers, so replies arriving after closing no longer
+            // reach this form.
             _Device.OnReceiveDeviceInfo -= _Device_OnReceiveDeviceInfo;
             _Device.OnReceiveDeviceParam -= _Device_OnReceiveDeviceParam;
+            _Device.OnReceiveDeviceStatus -= _Device_OnReceiveDeviceStatus;
+            _Device.OnReceiveTimmingAck -= _Device_OnReceiveTimmingAck;
+            _Device.OnReceiveClearAck -= _Device_OnReceiveClearAck;
+            _Device.OnReceiveSetDeviceInfoAck -= _Device_OnReceiveSetDeviceInfoAck;
+            _Device.OnReceiveSetDeviceParamAck -= _Device_OnReceiveSetDeviceParamAck;
         }
 
         private void btnClose_Click(object sender, EventArgs e)

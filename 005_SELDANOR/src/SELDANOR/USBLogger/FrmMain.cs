@@ -971,7 +971,9 @@ namespace SELDANOR.USBLogger
             {
                 if (MessageBox.Show(Lan[Name, "ClearDeviceData", "Confirm"], Lan[Name, "ClearDeviceData", "ConfirmTitle"], MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
-                    // The handler removes itself when the acknowledgement arrives.
+                    // The handler removes itself when the acknowledgement arrives, and is removed
+                    // before it is added, so a second Yes before then does not subscribe it twice.
+                    _Device.OnReceiveClearAck -= new OnReceiveClearDeviceDataAckHandler(_Device_OnReceiveClearAck);
                     _Device.OnReceiveClearAck += new OnReceiveClearDeviceDataAckHandler(_Device_OnReceiveClearAck);
                     _Device.ClearDeviceData();
                 }
@@ -1029,8 +1031,8 @@ namespace SELDANOR.USBLogger
         private void ctrlReport_OnDataRefreshed(List<HistoryData> dataList)
         {
             ctrlCurve.MainTitle = "";
-            // The unit falls back to Celsius when there are no parameters from a device.
-            string unit = (_DeviceParam==null? "℃" : (_DeviceParam.UseF ? "℉" : "℃"));
+            // The unit is the report's, as the curve below is drawn with ctrlReport.UseF.
+            string unit = ctrlReport.UseF ? "℉" : "℃";
             factor1Unit = unit;
             factor2Unit = labDeviceModel.Text.ToUpper().EndsWith("TT")? unit: "%";
             // The curve is redrawn from the report's refreshed data with all four limits set to 0.
