@@ -3,7 +3,7 @@
  * load data (challenge, info, parameters, clock sync, count, download, curve and report), a TT
  * model, clearing, the status window, no logger, a removal, the disposal of every window a job
  * opens, and the rules of the chain (the challenge check, completion when the line goes quiet, the
- * commands' bounded wait for a logger that fails the challenge).
+ * commands' bounded wait for a logger that fails the challenge, which they then drop).
  */
 using System;
 using System.Collections.Generic;
@@ -192,15 +192,13 @@ namespace SELDANOR.USBLogger.Tests
         }
 
         [Fact]
-        public void ConfigAndStatusStopWaitingForALoggerThatFailsTheChallenge()
+        public void ConfigAndStatusDropALoggerThatFailsTheChallenge()
         {
             foreach (string command in new[] { "tsCmdDeviceConfig_Click", "tsbtnDeviceStatus_Click" })
             {
-                Get<USBDevice>(frm, "_Device")?.DisConnect();
-                Set(frm, "_Device", null);
                 bool stillWaiting = false;
                 using (var late = new System.Windows.Forms.Timer { Interval = 10000 })
-                using (new DialogAnswerer((f, t) => DialogResult.Cancel))
+                using (var answers = new DialogAnswerer((f, t) => DialogResult.Cancel))
                 {
                     late.Tick += (s, e) => { late.Stop(); stillWaiting = true; Set(frm, "loadData", true); };
                     late.Start();
@@ -208,9 +206,10 @@ namespace SELDANOR.USBLogger.Tests
                     // went out, so the logger's answer no longer matches.
                     frm.BeginInvoke(new Action(() => Set(frm, "randNum", (ushort)(Get<ushort>(frm, "randNum") ^ 1))));
                     Click(frm, command);
+                    Assert.Empty(answers.Texts);
                 }
                 Assert.False(stillWaiting, command);
-                Assert.Null(Get<DeviceInfo>(frm, "_DeviceInfo"));
+                Assert.Null(Get<USBDevice>(frm, "_Device"));
                 Assert.True(Get<bool>(frm, "loadData"));
             }
         }

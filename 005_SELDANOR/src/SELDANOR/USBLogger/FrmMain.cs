@@ -593,12 +593,17 @@ namespace SELDANOR.USBLogger
                 if (insert)
                 {
                     // Pumps messages so the device replies can be handled on this thread, until
-                    // the parameter reply sets loadData back to true, or for 5 seconds when the
-                    // logger does not answer or fails the challenge; the flag is then reset.
+                    // the parameter reply sets loadData back to true. A logger that gives no
+                    // reply within 5 seconds, or fails the challenge, is dropped and the flag reset.
                     DateTime waitStart = DateTime.Now;
                     while (!loadData && (DateTime.Now - waitStart).TotalSeconds < 5)
                     {
                         Application.DoEvents();
+                    }
+                    if (!loadData)
+                    {
+                        _Device.DisConnect();
+                        _Device = null;
                     }
                     loadData = true;
                 }
@@ -960,6 +965,11 @@ namespace SELDANOR.USBLogger
                     {
                         Application.DoEvents();
                     }
+                    if (!loadData)
+                    {
+                        _Device.DisConnect();
+                        _Device = null;
+                    }
                     loadData = true;
                 }
                 else
@@ -1069,6 +1079,11 @@ namespace SELDANOR.USBLogger
                     while (!loadData && (DateTime.Now - waitStart).TotalSeconds < 5)
                     {
                         Application.DoEvents();
+                    }
+                    if (!loadData)
+                    {
+                        _Device.DisConnect();
+                        _Device = null;
                     }
                     loadData = true;
                 }
