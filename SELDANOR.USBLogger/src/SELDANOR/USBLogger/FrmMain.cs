@@ -129,7 +129,7 @@ namespace SELDANOR.USBLogger
         private void StartOperateData()
         {
             // Polls htData every millisecond until cancelled. For each entry, the byte at index 3
-            // selects the packet kind; only 0x03 is parsed as history readings and other kinds are
+            // selects the packet kind; only KindHistory is parsed as history readings and other kinds are
             // removed unread. An exception in one pass is swallowed and polling continues.
             // The loop keeps the token it started with, so a later StartThread, which replaces
             // cancelTokenSrc, still ends it.
@@ -148,7 +148,7 @@ namespace SELDANOR.USBLogger
                                 var type = ((byte[])etor.Value)[3];
                                 switch (type)
                                 {
-                                    case 0x03:
+                                    case USBDevice.KindHistory:
                                         List<HistoryData> hisList = Resolver.ToHistoryList((byte[])etor.Value);
                                         if (hisList != null && hisList.Count > 0)
                                         {
