@@ -81,7 +81,7 @@ namespace SELDANOR.USBLogger.Multilanguage
                // For "zh_CN" this reads lan\zh_CN.xml under the application base directory.
                ItemList = new XMLSerializeOpt<List<LanguageItem>>().Deserialize(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "lan", _Language+ ".xml"));
 			}
-			catch (Exception ex)
+			catch (Exception)
 			{
 				//这里不输出个错误，语言的问题可不能影响到正常使用。
 			}
