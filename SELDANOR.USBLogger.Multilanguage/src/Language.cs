@@ -42,7 +42,7 @@ namespace SELDANOR.USBLogger.Multilanguage
 		{
 			// A non-empty setting replaces the default, so the first load already reads that
 			// language's file.
-			string strlan = ConfigurationManager.AppSettings["Lanaguage"] as string;
+			string strlan = ConfigurationManager.AppSettings["Lanaguage"];
 			if (!string.IsNullOrEmpty(strlan)) _Language = strlan;
 
 			LoadDict();
