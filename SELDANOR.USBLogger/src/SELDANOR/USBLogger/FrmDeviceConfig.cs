@@ -209,10 +209,10 @@ namespace SELDANOR.USBLogger
                 // of the MAC. The node box then shows GetNodeId of that rebuilt string, while the
                 // MAC box keeps the value as read, which needs at least six characters.
                 int NodeId = MacOpt.GetNodeId(deviceInfo.MAC);
-                string[] Head = MacOpt.GetMac(NodeId);
-                string text = Head[0] + deviceInfo.MAC.Substring(2, 4) + Head[1];
+                string[] macParts = MacOpt.GetMac(NodeId);
+                string rebuiltMac = macParts[0] + deviceInfo.MAC.Substring(2, 4) + macParts[1];
                 txtDeviceMAC.Text = deviceInfo.MAC;
-                txtNodeId.Text = MacOpt.GetNodeId(text).ToString();
+                txtNodeId.Text = MacOpt.GetNodeId(rebuiltMac).ToString();
                 _Device.OnReceiveDeviceInfo -= _Device_OnReceiveDeviceInfo;
 
                 _Device.OnReceiveDeviceParam -= _Device_OnReceiveDeviceParam;
@@ -358,8 +358,8 @@ namespace SELDANOR.USBLogger
                 // to 5. The eight-character check in btnWrite_Click guarantees that Substring has
                 // enough text.
                 int NodeId = MacOpt.GetNodeId(deviceInfo.MAC);
-                string[] Head = MacOpt.GetMac(NodeId);
-                deviceInfo.MAC = Head[0] + deviceInfo.MAC.Substring(2, 4) + Head[1];
+                string[] macParts = MacOpt.GetMac(NodeId);
+                deviceInfo.MAC = macParts[0] + deviceInfo.MAC.Substring(2, 4) + macParts[1];
                 _Device.WriteDeviceInfo(deviceInfo);
 
                 var deviceParam = new Model.DeviceParameter();
@@ -518,8 +518,8 @@ namespace SELDANOR.USBLogger
                 }
                 // Keeps characters 2 to 5 of the current MAC and swaps the GetMac parts around
                 // them, so the MAC box needs at least six characters.
-                string[] Head = MacOpt.GetMac(int.Parse(txtNodeId.Text));
-                string text = Head[0] + txtDeviceMAC.Text.Substring(2, 4) + Head[1];
+                string[] macParts = MacOpt.GetMac(int.Parse(txtNodeId.Text));
+                string text = macParts[0] + txtDeviceMAC.Text.Substring(2, 4) + macParts[1];
                 txtDeviceMAC.Text = text;
             }
         }
