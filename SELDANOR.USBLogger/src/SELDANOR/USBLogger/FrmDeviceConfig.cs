@@ -244,8 +244,7 @@ namespace SELDANOR.USBLogger
                 {
                     // Non-zero counts use the same 1970 base as DeviceTime, e.g. 3600 gives
                     // 1970-01-01 01:00:00.
-                    var time = new DateTime(1970, 1, 1).AddSeconds((double)deviceParam.TimerStartSecond);
-                    dtpTimerStartSecond.Value = time;
+                    dtpTimerStartSecond.Value = new DateTime(1970, 1, 1).AddSeconds((double)deviceParam.TimerStartSecond);
                 }
                 if (deviceParam.TimerStopSecond == 0)
                 {
@@ -255,8 +254,7 @@ namespace SELDANOR.USBLogger
                 }
                 else
                 {
-                    var time = new DateTime(1970, 1, 1).AddSeconds((double)deviceParam.TimerStopSecond);
-                    dtpTimerStopSecond.Value = time;
+                    dtpTimerStopSecond.Value = new DateTime(1970, 1, 1).AddSeconds((double)deviceParam.TimerStopSecond);
                 }
 
                 // Unsubscribing here does not stop this body, which is already running.
@@ -519,8 +517,7 @@ namespace SELDANOR.USBLogger
                 // Keeps characters 2 to 5 of the current MAC and swaps the GetMac parts around
                 // them, so the MAC box needs at least six characters.
                 string[] macParts = MacOpt.GetMac(int.Parse(txtNodeId.Text));
-                string text = macParts[0] + txtDeviceMAC.Text.Substring(2, 4) + macParts[1];
-                txtDeviceMAC.Text = text;
+                txtDeviceMAC.Text = macParts[0] + txtDeviceMAC.Text.Substring(2, 4) + macParts[1];
             }
         }
         private void txtDeviceMAC_TextChanged(object sender, EventArgs e)
@@ -603,8 +600,7 @@ namespace SELDANOR.USBLogger
             }
             else
             {
-                var time = new DateTime(1970, 1, 1).AddSeconds((double)Param.TimerStartSecond);
-                dtpTimerStartSecond.Value = time;
+                dtpTimerStartSecond.Value = new DateTime(1970, 1, 1).AddSeconds((double)Param.TimerStartSecond);
             }
             if (Param.TimerStopSecond == 0)
             {
@@ -614,8 +610,7 @@ namespace SELDANOR.USBLogger
             }
             else
             {
-                var time = new DateTime(1970, 1, 1).AddSeconds((double)Param.TimerStopSecond);
-                dtpTimerStopSecond.Value = time;
+                dtpTimerStopSecond.Value = new DateTime(1970, 1, 1).AddSeconds((double)Param.TimerStopSecond);
             }
 
             // Also drops the parameter reply handler, so a read still in progress cannot overwrite
