@@ -173,7 +173,7 @@ namespace SELDANOR.USBLogger
                 {
                     // DeviceTime counts seconds from 1970-01-01 with no time-zone shift, e.g.
                     // 86400 shows as 1970-01-02 00:00:00.
-                    var time = new DateTime(1970, 1, 1).AddSeconds((double)deviceStatus.DeviceTime);
+                    var time = new DateTime(1970, 1, 1).AddSeconds(deviceStatus.DeviceTime);
 
                     labDeviceDateTime.Text = time.ToString("yyyy-MM-dd HH:mm:ss");
                     // Tag keeps the DateTime from the status reply for the 30-second drift check
@@ -244,7 +244,7 @@ namespace SELDANOR.USBLogger
                 {
                     // Non-zero counts use the same 1970 base as DeviceTime, e.g. 3600 gives
                     // 1970-01-01 01:00:00.
-                    dtpTimerStartSecond.Value = new DateTime(1970, 1, 1).AddSeconds((double)deviceParam.TimerStartSecond);
+                    dtpTimerStartSecond.Value = new DateTime(1970, 1, 1).AddSeconds(deviceParam.TimerStartSecond);
                 }
                 if (deviceParam.TimerStopSecond == 0)
                 {
@@ -254,7 +254,7 @@ namespace SELDANOR.USBLogger
                 }
                 else
                 {
-                    dtpTimerStopSecond.Value = new DateTime(1970, 1, 1).AddSeconds((double)deviceParam.TimerStopSecond);
+                    dtpTimerStopSecond.Value = new DateTime(1970, 1, 1).AddSeconds(deviceParam.TimerStopSecond);
                 }
 
                 // Unsubscribing here does not stop this body, which is already running.
@@ -600,7 +600,7 @@ namespace SELDANOR.USBLogger
             }
             else
             {
-                dtpTimerStartSecond.Value = new DateTime(1970, 1, 1).AddSeconds((double)Param.TimerStartSecond);
+                dtpTimerStartSecond.Value = new DateTime(1970, 1, 1).AddSeconds(Param.TimerStartSecond);
             }
             if (Param.TimerStopSecond == 0)
             {
@@ -610,7 +610,7 @@ namespace SELDANOR.USBLogger
             }
             else
             {
-                dtpTimerStopSecond.Value = new DateTime(1970, 1, 1).AddSeconds((double)Param.TimerStopSecond);
+                dtpTimerStopSecond.Value = new DateTime(1970, 1, 1).AddSeconds(Param.TimerStopSecond);
             }
 
             // Also drops the parameter reply handler, so a read still in progress cannot overwrite
