@@ -491,13 +491,13 @@ namespace SELDANOR.USBLogger
 
                 // X values are null, so the points go by position, which lines them up with the
                 // text labels built above.
-                LineItem myCurveTem = myPane.AddCurve(_temName, (double[])null, calArrayTem, Color.FromArgb(137, 165, 78), SymbolType.Circle);
+                LineItem myCurveTem = myPane.AddCurve(_temName, null, calArrayTem, Color.FromArgb(137, 165, 78), SymbolType.Circle);
                 myCurveTem.Symbol.Fill = new Fill(Color.FromArgb(137, 165, 78));
                 myCurveTem.Symbol.Size = 3;
                 myCurveTem.Line.Width = 2.0F;
                 myCurveTem.IsY2Axis = false;
 
-                LineItem myCurveHum = myPane.AddCurve(_humName, (double[])null, calArrayHum, Color.FromArgb(69, 114, 167), SymbolType.Circle);
+                LineItem myCurveHum = myPane.AddCurve(_humName, null, calArrayHum, Color.FromArgb(69, 114, 167), SymbolType.Circle);
                 myCurveHum.Symbol.Fill = new Fill(Color.FromArgb(69, 114, 167));
                 myCurveHum.Symbol.Size = 3;
                 myCurveHum.Line.Width = 2.0F;
@@ -505,25 +505,25 @@ namespace SELDANOR.USBLogger
 
                 // The four limit lines have no symbols and a thinner line than the data curves,
                 // and they take their legend names from the limit label texts.
-                LineItem myCurveTemMax = myPane.AddCurve(TemUpperLimitText, (double[])null, calArrayTemMax, Color.FromArgb(255, 0, 0), SymbolType.None);
+                LineItem myCurveTemMax = myPane.AddCurve(TemUpperLimitText, null, calArrayTemMax, Color.FromArgb(255, 0, 0), SymbolType.None);
                 myCurveTemMax.Symbol.Fill = new Fill(Color.FromArgb(255, 0, 0));
                 myCurveTemMax.Symbol.Size = 1;
                 myCurveTemMax.Line.Width = 1.0F;
                 myCurveTemMax.IsY2Axis = false;
 
-                LineItem myCurveTemMin = myPane.AddCurve(TemLowerLimitText, (double[])null, calArrayTemMin, Color.FromArgb(255, 162, 23), SymbolType.None);
+                LineItem myCurveTemMin = myPane.AddCurve(TemLowerLimitText, null, calArrayTemMin, Color.FromArgb(255, 162, 23), SymbolType.None);
                 myCurveTemMin.Symbol.Fill = new Fill(Color.FromArgb(255, 162, 23));
                 myCurveTemMin.Symbol.Size = 1;
                 myCurveTemMin.Line.Width = 1.0F;
                 myCurveTemMin.IsY2Axis = false;
 
-                LineItem myCurveHumMax = myPane.AddCurve(HumUpperLimitText, (double[])null, calArrayHumMax, Color.FromArgb(1, 36, 241), SymbolType.None);
+                LineItem myCurveHumMax = myPane.AddCurve(HumUpperLimitText, null, calArrayHumMax, Color.FromArgb(1, 36, 241), SymbolType.None);
                 myCurveHumMax.Symbol.Fill = new Fill(Color.FromArgb(1, 36, 241));
                 myCurveHumMax.Symbol.Size = 1;
                 myCurveHumMax.Line.Width = 1.0F;
                 myCurveHumMax.IsY2Axis = false;
 
-                LineItem myCurveHumMin = myPane.AddCurve(HumLowerLimitText, (double[])null, calArrayHumMin, Color.FromArgb(246, 35, 198), SymbolType.None);
+                LineItem myCurveHumMin = myPane.AddCurve(HumLowerLimitText, null, calArrayHumMin, Color.FromArgb(246, 35, 198), SymbolType.None);
                 myCurveHumMin.Symbol.Fill = new Fill(Color.FromArgb(246, 35, 198));
                 myCurveHumMin.Symbol.Size = 1;
                 myCurveHumMin.Line.Width = 1.0F;
