@@ -321,12 +321,12 @@ namespace SELDANOR.USBLogger
                 {
                     // The embedded newline puts the date and the time on separate label lines.
                     dateTimeData[i] = dataList[i].RecordTime.ToString("yyyy-MM-dd\nHH:mm:ss");
-                    temData[i] = (double)dataList[i].Tem; //(℃)
+                    temData[i] = dataList[i].Tem; //(℃)
                     // Filling every slot with the same limit draws the limit as a horizontal line
                     // across all points.
                     temUpLimit[i] = this.TemUpperLimit;
                     temLowLimit[i] = this.TemLowerLimit;
-                    humData[i] = (double)dataList[i].Hum;
+                    humData[i] = dataList[i].Hum;
                     humUpLimit[i] = this.HumUpperLimit;
                     humLowLimit[i] = this.HumLowerLimit;
 
