@@ -316,11 +316,11 @@ namespace SELDANOR.USBLogger
             // Header is model, then name, then the picker range with no separators, e.g. model
             // "A1" and name "B" give "A1B" followed by the start time, a dash and the end time.
             string headText = txtDeviceModel.Text + txtDeviceName.Text + dtpStart.Value.ToString("yyyy/MM/dd HH:mm") + "-" + dtpEnd.Value.ToString("yyyy/MM/dd HH:mm") + "\r\n";
-            string temUtil = _useF ? "℉" : "℃";
-            string temTagText = temUtil;            
+            string temUnit = _useF ? "℉" : "℃";
+            string temTagText = temUnit;            
             // A model ending in "TT" in any letter case gets the temperature unit on its second
             // channel too, e.g. "x-tt" becomes "X-TT" and takes "℃"; every other model gets "%".
-            string humTagText = txtDeviceModel.Text.ToUpper().EndsWith("TT") ? temUtil : "%";          
+            string humTagText = txtDeviceModel.Text.ToUpper().EndsWith("TT") ? temUnit : "%";          
             switch (exportType)
             {
                 case ExportType.Text:
