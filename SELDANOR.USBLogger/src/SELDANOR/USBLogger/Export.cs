@@ -554,7 +554,7 @@ namespace SELDANOR.USBLogger
                 }
 
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 // Every exception in the Excel export ends here and is reported only as the
                 // failure text.
@@ -744,7 +744,7 @@ namespace SELDANOR.USBLogger
                 }
 
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 // Every exception in the PDF export, including a missing font or picture, ends
                 // here and is reported only as the failure text.
@@ -964,7 +964,7 @@ namespace SELDANOR.USBLogger
 
                 return this._ExportSuccess;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 // Every exception in the Word export, including a missing picture, ends here and
                 // is reported only as the failure text.
