@@ -122,8 +122,8 @@ namespace SELDANOR.USBLogger
                                 p.SetValue(result, Convert.ChangeType(ctr.Text, p.PropertyType), null);
                                 break;
                             case "NumericUpDown":
-                                var nearest = ctr as NumericUpDown;
-                                p.SetValue(result, Convert.ChangeType(nearest.Value, p.PropertyType), null);
+                                var nud = ctr as NumericUpDown;
+                                p.SetValue(result, Convert.ChangeType(nud.Value, p.PropertyType), null);
                                 break;
                             case "CheckBox":
                                 CheckBox chk = ctr as CheckBox;
