@@ -1,9 +1,9 @@
 /*
- * Turns a list of HistoryData readings into a report file in one of three formats, and returns a
+ * Turns a list of HistoryData readings into a report file in one of four formats, and returns a
  * status text instead of throwing. Each export method first works out the count, highest, lowest
  * and mean of Tem and Hum over the whole list. It then writes a heading block with those values
  * and the current time, followed by one row per reading, numbered from 1, with temperature,
- * humidity and RecordTime. The Excel and PDF exports also take a picture file and a list of
+ * humidity and RecordTime. The Excel, PDF and Word exports also take a picture file and a list of
  * key/value pairs shown ahead of the summary. All label texts come from the instance's settable
  * fields, so they must be set before an export is called. Every failure, including an empty list,
  * ends in a catch that returns the ExportFailed text.
