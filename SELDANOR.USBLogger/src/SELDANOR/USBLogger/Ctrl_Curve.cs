@@ -148,8 +148,6 @@ namespace SELDANOR.USBLogger
             TemLowerLimit = temLowerL;
             HumUpperLimit = humUpperL;
             HumLowerLimit = humLowerL;
-            string temName = SELDANOR.USBLogger.Multilanguage.MultilanManager.Instance["FrmMain", "ctrlCurve", "TemName"];
-            string humName = SELDANOR.USBLogger.Multilanguage.MultilanManager.Instance["FrmMain", "ctrlCurve", "HumName"];
             // Inputs of 1,000,000 rows or more use ZedGraph; 999,999 rows still use the page. An
             // empty list takes the page path.
             if (dataList.Count >= 1000000)
@@ -245,7 +243,6 @@ namespace SELDANOR.USBLogger
                                 {
                                     using (var ctx = new Gecko.AutoJSContext(wbContent.Window))
                                     {
-                                        string script = "LoadData('" + temName + "','[" + temData.ToString() + "]','" + humName + "','[" + humData.ToString() + "]')";
                                         // The argument order must match LoadData: title,
                                         // temperature name and data, humidity name and data, the
                                         // two temperature limit labels and arrays, the two
@@ -305,7 +302,6 @@ namespace SELDANOR.USBLogger
                 graphPane.YAxis.Title.IsVisible = false;
 
                 int len = dataList.Count;
-                double[] time = new double[len];
                 double[] temData = new double[len];
                 double[] temUpLimit = new double[len];
                 double[] temLowLimit = new double[len];
