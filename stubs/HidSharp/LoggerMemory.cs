@@ -139,7 +139,7 @@ namespace HidSharp
                         replies.AddRange(HistoryReplies(root));
                         break;
                     case SetClock:
-                        root.SetElementValue("ClockOffset", ((long)GetUInt32(c, 4) - PcSeconds()).ToString(Inv));
+                        root.SetElementValue("ClockOffset", (GetUInt32(c, 4) - PcSeconds()).ToString(Inv));
                         changed = true;
                         replies.Add(Ack(SetClock));
                         break;
