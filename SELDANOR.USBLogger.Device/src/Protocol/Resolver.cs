@@ -61,18 +61,18 @@ namespace SELDANOR.USBLogger.Device.Protocol
                         DateTime time = new DateTime(start.Ticks + result * 10000000L);
 
                         d.RecordTime = time;
-                        // Filling v in reverse order does the same byte swap by hand: temperature
-                        // bytes FF 38 give Int16 -200, which becomes -20.0 after scaling.
-                        byte[] v = new byte[2];
-                        v[0] = data[index + 5];
-                        v[1] = data[index + 4];
+                        // Filling temBytes in reverse order does the same byte swap by hand:
+                        // temperature bytes FF 38 give Int16 -200, which becomes -20.0 after scaling.
+                        byte[] temBytes = new byte[2];
+                        temBytes[0] = data[index + 5];
+                        temBytes[1] = data[index + 4];
                         // Rounding to two places trims float noise from the 0.1 scale. Humidity
                         // below uses the same signed tenths.
-                        d.Tem = (float)Math.Round(BitConverter.ToInt16(v, 0) * 0.1f, 2);
-                        byte[] v2 = new byte[2];
-                        v2[0] = data[index + 7];
-                        v2[1] = data[index + 6];
-                        d.Hum = (float)Math.Round(BitConverter.ToInt16(v2, 0) * 0.1f, 2);
+                        d.Tem = (float)Math.Round(BitConverter.ToInt16(temBytes, 0) * 0.1f, 2);
+                        byte[] humBytes = new byte[2];
+                        humBytes[0] = data[index + 7];
+                        humBytes[1] = data[index + 6];
+                        d.Hum = (float)Math.Round(BitConverter.ToInt16(humBytes, 0) * 0.1f, 2);
 
                         rt.Add(d);
                     }
@@ -98,13 +98,13 @@ namespace SELDANOR.USBLogger.Device.Protocol
         /// <returns></returns>
         public static RecordInfo  ToDataCount(this byte[] data) {
             RecordInfo rt = new RecordInfo();
-            byte[] bs = new byte[4];
+            byte[] countBytes = new byte[4];
             // Bytes 4 to 7 carry the big-endian stored record count. Data must hold at least 61
             // bytes, since the name ends at byte 60.
-            Array.Copy(data, 4, bs, 0, 4);
-            Array.Reverse(bs);
+            Array.Copy(data, 4, countBytes, 0, 4);
+            Array.Reverse(countBytes);
 
-            rt.Count = BitConverter.ToInt32(bs, 0);
+            rt.Count = BitConverter.ToInt32(countBytes, 0);
             byte[] b_model = new byte[9];
             Array.Copy(data, 8, b_model, 0, 9);
             // The 9-byte model is ASCII padded with NULs, and Replace strips them wherever they
@@ -161,52 +161,52 @@ namespace SELDANOR.USBLogger.Device.Protocol
             DeviceParameter rt = new DeviceParameter();
             // Settings sit in consecutive big-endian fields from byte 4 through 37, so the packet
             // needs at least 38 bytes. Intervals and delays stay as raw unsigned counts.
-            byte[] ab = new byte[2];
-            Array.Copy(data, 4, ab, 0, 2);
-            Array.Reverse(ab);
-            rt.NormalRecordInterval = BitConverter.ToUInt16(ab, 0);
+            byte[] normalIntervalBytes = new byte[2];
+            Array.Copy(data, 4, normalIntervalBytes, 0, 2);
+            Array.Reverse(normalIntervalBytes);
+            rt.NormalRecordInterval = BitConverter.ToUInt16(normalIntervalBytes, 0);
 
-            byte[] ab2 = new byte[2];
-            Array.Copy(data, 6, ab2, 0, 2);
-            Array.Reverse(ab2);
-            rt.AlarmRecordInterval = BitConverter.ToUInt16(ab2, 0);
+            byte[] alarmIntervalBytes = new byte[2];
+            Array.Copy(data, 6, alarmIntervalBytes, 0, 2);
+            Array.Reverse(alarmIntervalBytes);
+            rt.AlarmRecordInterval = BitConverter.ToUInt16(alarmIntervalBytes, 0);
 
-            byte[] ab3 = new byte[2];
-            Array.Copy(data, 8, ab3, 0, 2);
-            Array.Reverse(ab3);
+            byte[] temUpperBytes = new byte[2];
+            Array.Copy(data, 8, temUpperBytes, 0, 2);
+            Array.Reverse(temUpperBytes);
             // Limits are signed tenths scaled by a double 0.1 and cast to float without rounding,
             // so 0x0159 = 345 gives about 34.5.
-            rt.TemUpperLimit = (float)(BitConverter.ToInt16(ab3, 0) * 0.1);
+            rt.TemUpperLimit = (float)(BitConverter.ToInt16(temUpperBytes, 0) * 0.1);
 
-            byte[] ab4 = new byte[2];
-            Array.Copy(data, 10, ab4, 0, 2);
-            Array.Reverse(ab4);
-            rt.TemLowerLimit = (float)(BitConverter.ToInt16(ab4, 0) * 0.1);
+            byte[] temLowerBytes = new byte[2];
+            Array.Copy(data, 10, temLowerBytes, 0, 2);
+            Array.Reverse(temLowerBytes);
+            rt.TemLowerLimit = (float)(BitConverter.ToInt16(temLowerBytes, 0) * 0.1);
 
-            byte[] ab5 = new byte[2];
-            Array.Copy(data, 12, ab5, 0, 2);
-            Array.Reverse(ab5);
-            rt.HumUpperLimit = (float)(BitConverter.ToInt16(ab5, 0) * 0.1);
+            byte[] humUpperBytes = new byte[2];
+            Array.Copy(data, 12, humUpperBytes, 0, 2);
+            Array.Reverse(humUpperBytes);
+            rt.HumUpperLimit = (float)(BitConverter.ToInt16(humUpperBytes, 0) * 0.1);
 
-            byte[] ab6 = new byte[2];
-            Array.Copy(data, 14, ab6, 0, 2);
-            Array.Reverse(ab6);
-            rt.HumLowerLimit = (float)(BitConverter.ToInt16(ab6, 0) * 0.1);
+            byte[] humLowerBytes = new byte[2];
+            Array.Copy(data, 14, humLowerBytes, 0, 2);
+            Array.Reverse(humLowerBytes);
+            rt.HumLowerLimit = (float)(BitConverter.ToInt16(humLowerBytes, 0) * 0.1);
 
-            byte[] ab7 = new byte[2];
-            Array.Copy(data, 16, ab7, 0, 2);
-            Array.Reverse(ab7);
-            rt.AlarmDelay = BitConverter.ToUInt16(ab7, 0);
+            byte[] alarmDelayBytes = new byte[2];
+            Array.Copy(data, 16, alarmDelayBytes, 0, 2);
+            Array.Reverse(alarmDelayBytes);
+            rt.AlarmDelay = BitConverter.ToUInt16(alarmDelayBytes, 0);
 
-            byte[] ab8 = new byte[2];
-            Array.Copy(data, 18, ab8, 0, 2);
-            Array.Reverse(ab8);
-            rt.StartDelay = BitConverter.ToUInt16(ab8, 0);
+            byte[] startDelayBytes = new byte[2];
+            Array.Copy(data, 18, startDelayBytes, 0, 2);
+            Array.Reverse(startDelayBytes);
+            rt.StartDelay = BitConverter.ToUInt16(startDelayBytes, 0);
 
-            byte[] ab9 = new byte[2];
-            Array.Copy(data, 20, ab9, 0, 2);
-            Array.Reverse(ab9);
-            rt.ShutScreenTime = BitConverter.ToUInt16(ab9, 0);
+            byte[] shutScreenTimeBytes = new byte[2];
+            Array.Copy(data, 20, shutScreenTimeBytes, 0, 2);
+            Array.Reverse(shutScreenTimeBytes);
+            rt.ShutScreenTime = BitConverter.ToUInt16(shutScreenTimeBytes, 0);
             rt.ReadSensorInterval = data[22];
             rt.SensorType = data[23];
 
@@ -233,26 +233,26 @@ namespace SELDANOR.USBLogger.Device.Protocol
             rt.KeyToRestartAndSave = r2[1] == '1';
             rt.TimingStartStore = r2[0] == '1';
 
-            byte[] ab10 = new byte[2];
-            Array.Copy(data, 26, ab10, 0, 2);
-            Array.Reverse(ab10);
-            rt.TemCalibration = (float)(BitConverter.ToInt16(ab10, 0) * 0.1);
+            byte[] temCalibrationBytes = new byte[2];
+            Array.Copy(data, 26, temCalibrationBytes, 0, 2);
+            Array.Reverse(temCalibrationBytes);
+            rt.TemCalibration = (float)(BitConverter.ToInt16(temCalibrationBytes, 0) * 0.1);
 
-            byte[] ab11 = new byte[2];
-            Array.Copy(data, 28, ab11, 0, 2);
-            Array.Reverse(ab11);
-            rt.HumCalibration = (float)(BitConverter.ToInt16(ab11, 0) * 0.1);
+            byte[] humCalibrationBytes = new byte[2];
+            Array.Copy(data, 28, humCalibrationBytes, 0, 2);
+            Array.Reverse(humCalibrationBytes);
+            rt.HumCalibration = (float)(BitConverter.ToInt16(humCalibrationBytes, 0) * 0.1);
 
-            byte[] bs = new byte[4];
-            Array.Copy(data, 30, bs, 0, 4);
-            Array.Reverse(bs);
+            byte[] timerStartBytes = new byte[4];
+            Array.Copy(data, 30, timerStartBytes, 0, 4);
+            Array.Reverse(timerStartBytes);
             // Timer start and stop are big-endian signed 32-bit values, kept as they are.
-            rt.TimerStartSecond = BitConverter.ToInt32(bs, 0);
+            rt.TimerStartSecond = BitConverter.ToInt32(timerStartBytes, 0);
 
-            byte[] bs2 = new byte[4];
-            Array.Copy(data, 34, bs2, 0, 4);
-            Array.Reverse(bs2);
-            rt.TimerStopSecond = BitConverter.ToInt32(bs2, 0);
+            byte[] timerStopBytes = new byte[4];
+            Array.Copy(data, 34, timerStopBytes, 0, 4);
+            Array.Reverse(timerStopBytes);
+            rt.TimerStopSecond = BitConverter.ToInt32(timerStopBytes, 0);
 
             return rt;
         }
@@ -281,54 +281,54 @@ namespace SELDANOR.USBLogger.Device.Protocol
             // 02 give 0x0102, printed as 102.
             rt.SoftWareVersion = BitConverter.ToInt16(new byte[] { data[11], data[10] }, 0).ToString("X2");
             rt.HardWareVersion = BitConverter.ToInt16(new byte[] { data[13], data[12] }, 0).ToString("X2");
-            byte[] bs = new byte[4];
-            Array.Copy(data, 14, bs, 0, 4);
-            Array.Reverse(bs);
+            byte[] deviceTimeBytes = new byte[4];
+            Array.Copy(data, 14, deviceTimeBytes, 0, 4);
+            Array.Reverse(deviceTimeBytes);
             // DeviceTime and the other time fields stay as raw uint seconds and are not converted
             // to DateTime the way history records are.
-            rt.DeviceTime = BitConverter.ToUInt32(bs, 0);
+            rt.DeviceTime = BitConverter.ToUInt32(deviceTimeBytes, 0);
 
             rt.Status = data[18];
-            byte[] bs2 = new byte[4];
-            Array.Copy(data, 19, bs2, 0, 4);
-            Array.Reverse(bs2);
-            rt.LastConnectTime = BitConverter.ToUInt32(bs2, 0);
+            byte[] lastConnectBytes = new byte[4];
+            Array.Copy(data, 19, lastConnectBytes, 0, 4);
+            Array.Reverse(lastConnectBytes);
+            rt.LastConnectTime = BitConverter.ToUInt32(lastConnectBytes, 0);
 
-            byte[] bs3 = new byte[4];
-            Array.Copy(data, 23, bs3, 0, 4);
-            Array.Reverse(bs3);
-            rt.BeginRecordTime = BitConverter.ToUInt32(bs3, 0);
+            byte[] beginRecordBytes = new byte[4];
+            Array.Copy(data, 23, beginRecordBytes, 0, 4);
+            Array.Reverse(beginRecordBytes);
+            rt.BeginRecordTime = BitConverter.ToUInt32(beginRecordBytes, 0);
 
-            byte[] bs4 = new byte[4];
-            Array.Copy(data, 27, bs4, 0, 4);
-            Array.Reverse(bs4);
-            rt.EstimateStopTime = BitConverter.ToUInt32(bs4, 0);
+            byte[] estimateStopBytes = new byte[4];
+            Array.Copy(data, 27, estimateStopBytes, 0, 4);
+            Array.Reverse(estimateStopBytes);
+            rt.EstimateStopTime = BitConverter.ToUInt32(estimateStopBytes, 0);
 
-            byte[] bs5 = new byte[4];
-            Array.Copy(data, 31, bs5, 0, 4);
-            Array.Reverse(bs5);
-            rt.ActualStopTime = BitConverter.ToUInt32(bs5, 0);
+            byte[] actualStopBytes = new byte[4];
+            Array.Copy(data, 31, actualStopBytes, 0, 4);
+            Array.Reverse(actualStopBytes);
+            rt.ActualStopTime = BitConverter.ToUInt32(actualStopBytes, 0);
 
             rt.MemoryChipStatus = data[35];
 
-            byte[] v = new byte[2];
-            v[0] = data[37];
-            v[1] = data[36];
+            byte[] temBytes = new byte[2];
+            temBytes[0] = data[37];
+            temBytes[1] = data[36];
             // Current readings use the same signed tenths as history but are not rounded. The
             // packet needs at least 45 bytes, since ManufactureTime sits at bytes 41 to 44.
-            rt.Tem = BitConverter.ToInt16(v, 0) * 0.1f;
+            rt.Tem = BitConverter.ToInt16(temBytes, 0) * 0.1f;
 
-            byte[] v2 = new byte[2];
-            v2[0] = data[39];
-            v2[1] = data[38];
-            rt.Hum = BitConverter.ToInt16(v2, 0) * 0.1f;
+            byte[] humBytes = new byte[2];
+            humBytes[0] = data[39];
+            humBytes[1] = data[38];
+            rt.Hum = BitConverter.ToInt16(humBytes, 0) * 0.1f;
 
             rt.UseF = data[40];
 
-            byte[] bs6 = new byte[4];
-            Array.Copy(data, 41, bs6, 0, 4);
-            Array.Reverse(bs6);
-            rt.ManufactureTime = BitConverter.ToUInt32(bs6, 0);
+            byte[] manufactureTimeBytes = new byte[4];
+            Array.Copy(data, 41, manufactureTimeBytes, 0, 4);
+            Array.Reverse(manufactureTimeBytes);
+            rt.ManufactureTime = BitConverter.ToUInt32(manufactureTimeBytes, 0);
 
             return rt;
         }
