@@ -129,8 +129,8 @@ namespace SELDANOR.USBLogger
         private void StartOperateData()
         {
             // Polls htData every millisecond until cancelled. For each entry, the byte at index 3
-            // selects the packet kind; only KindHistory is parsed as history readings and other kinds are
-            // removed unread. An exception in one pass is swallowed and polling continues.
+            // selects the packet kind; only KindHistory is parsed as history readings and other
+            // kinds are removed unread. An exception in one pass is swallowed and polling continues.
             // The loop keeps the token it started with, so a later StartThread, which replaces
             // cancelTokenSrc, still ends it.
             CancellationToken token = cancelTokenSrc.Token;
