@@ -567,6 +567,26 @@ namespace SELDANOR.USBLogger
             base.WndProc(ref m);
         }
         /// <summary>
+        /// Pumps messages so the device replies can be handled on this thread, until the parameter
+        /// reply sets loadData back to true. A logger that gives no reply within 5 seconds, or fails
+        /// the challenge, is dropped; the flag is reset either way.
+        /// </summary>
+        private void WaitForParameterReply()
+        {
+            DateTime waitStart = DateTime.Now;
+            while (!loadData && (DateTime.Now - waitStart).TotalSeconds < 5)
+            {
+                Application.DoEvents();
+            }
+            if (!loadData)
+            {
+                _Device.DisConnect();
+                _Device = null;
+            }
+            loadData = true;
+        }
+
+        /// <summary>
         /// USB设备配置
         /// </summary>
         /// <param name="sender"></param>
@@ -592,20 +612,7 @@ namespace SELDANOR.USBLogger
                 }
                 if (insert)
                 {
-                    // Pumps messages so the device replies can be handled on this thread, until
-                    // the parameter reply sets loadData back to true. A logger that gives no
-                    // reply within 5 seconds, or fails the challenge, is dropped and the flag reset.
-                    DateTime waitStart = DateTime.Now;
-                    while (!loadData && (DateTime.Now - waitStart).TotalSeconds < 5)
-                    {
-                        Application.DoEvents();
-                    }
-                    if (!loadData)
-                    {
-                        _Device.DisConnect();
-                        _Device = null;
-                    }
-                    loadData = true;
+                    WaitForParameterReply();
                 }
                 else
                 {
@@ -960,17 +967,7 @@ namespace SELDANOR.USBLogger
                 }
                 if (insert)
                 {
-                    DateTime waitStart = DateTime.Now;
-                    while (!loadData && (DateTime.Now - waitStart).TotalSeconds < 5)
-                    {
-                        Application.DoEvents();
-                    }
-                    if (!loadData)
-                    {
-                        _Device.DisConnect();
-                        _Device = null;
-                    }
-                    loadData = true;
+                    WaitForParameterReply();
                 }
                 else
                 {
@@ -1075,17 +1072,7 @@ namespace SELDANOR.USBLogger
                 }
                 if (insert)
                 {
-                    DateTime waitStart = DateTime.Now;
-                    while (!loadData && (DateTime.Now - waitStart).TotalSeconds < 5)
-                    {
-                        Application.DoEvents();
-                    }
-                    if (!loadData)
-                    {
-                        _Device.DisConnect();
-                        _Device = null;
-                    }
-                    loadData = true;
+                    WaitForParameterReply();
                 }
                 else
                 {
